@@ -53,6 +53,39 @@ public partial class Atom
 		SetContent(value);
 	}
 
+	/// <summary>
+	/// Stores value in the form that AsString writes and the casts read back. A List&lt;Atom&gt;, a
+	/// single Atom, a string, bool, int or null is kept as it is. A dictionary (Flags, Strings,
+	/// Numbers) becomes a List&lt;Atom&gt; of atoms named by its keys, and any other list (the
+	/// inventory's List&lt;string&gt;) a List&lt;Atom&gt; of unnamed atoms, so that after a save is
+	/// written and parsed again the Dictionary and List casts find the list they need.
+	/// </summary>
+	public void SetContent(object value)
+	{
+		if (value is System.Collections.IDictionary dictionary)
+		{
+			List<Atom> list = new List<Atom>();
+			foreach (System.Collections.DictionaryEntry entry in dictionary)
+			{
+				list.Add(new Atom(entry.Key.ToString(), entry.Value));
+			}
+			this.value = list;
+		}
+		else if (value is System.Collections.IList items && !(value is List<Atom>))
+		{
+			List<Atom> list = new List<Atom>();
+			foreach (object item in items)
+			{
+				list.Add(new Atom(item));
+			}
+			this.value = list;
+		}
+		else
+		{
+			this.value = value;
+		}
+	}
+
 	public bool Has(string name)
 	{
 		if (AsList == null)

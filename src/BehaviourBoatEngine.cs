@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Serialization;
 
 public class BehaviourBoatEngine : MonoBehaviour, IHandleEvents {
 	public EventResponse HandleEvent(string type, string action) {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Serialization;
 
 public class BehaviourBootlegger : MonoBehaviour, IHandleEvents {
 	private Walker walker;

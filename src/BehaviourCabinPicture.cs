@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.Serialization;
 
 public class BehaviourCabinPicture : MonoBehaviour, IHandleEvents {
 	private void Start() {

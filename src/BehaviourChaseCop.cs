@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Serialization;
 /// <summary>
 /// No behaviour yet; the manager field is never assigned.
 /// </summary>

@@ -66,7 +66,7 @@ public class BehaviourGateKeeper : MonoBehaviour
 				tongue.transform.localScale = new Vector3(0, 0, 0); 
 			}),
 			ScriptEvent.Do( () => {
-				mouth.Play("Swallow",7, ()=>{
+				mouth.Play("Swallow", null, 7, ()=>{
 					SoundPlayer.Play("Audio/Sounds/new sounds/finalsounds-gatekeeper-gulp");
 				});
 			}),

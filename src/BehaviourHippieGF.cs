@@ -91,9 +91,7 @@ public class BehaviourHippieGF : MonoBehaviour, IHandleEvents
             0.5f,
             ScriptEvent.Do(() =>
             {
-                // This builds a ScriptEvent but never enqueues or runs it, so the camera call does
-                // not happen here.
-                ScriptEvent.Do(() => { CameraSystem.Follow(Player.Current.transform, false); });
+                CameraSystem.Follow(Player.Current.transform, false);
                 Inventory.Remove("Acoustic Guitar");
                 Flags.GaveHippieGFAcousticGuitar = true;
                 SoundPlayer.Play("Audio/Sounds/UISounds/incidental-puzzlesolve");

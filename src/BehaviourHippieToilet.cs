@@ -53,7 +53,7 @@ public class BehaviourHippieToilet : MonoBehaviour, IHandleEvents {
             {
                 Director.Enqueue
                 (
-                    ScriptEvent.Do(() => { Player.Dropsy.walker.ScriptTurnTo(Directions.Down); }),
+                    ScriptEvent.Do(() => { Player.Dropsy.walker.TurnTo(Directions.Down); }),
                     ScriptEvent.Do(() => { Player.Dropsy.EnqueueNo(); })
                 );
             }

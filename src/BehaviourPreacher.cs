@@ -23,7 +23,7 @@ public class BehaviourPreacher : MonoBehaviour, IHandleEvents {
         // Runs after tapePlayer is found, since it reads and clears the tape player's cassette.
         PutCassetteOnFloor();
 
-        walker.ScriptTurnTo(Directions.Left);
+        walker.TurnTo(Directions.Left);
 
         // At night the preacher only stays when a scripted sequence holds control, as when the
         // enlightenment cutscene reloads this scene at night.

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.Serialization;
 
 /// <summary>
 /// Shed that plays the baby escape cutscene once, when the Eughh wire is first cut.

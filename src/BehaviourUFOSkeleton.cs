@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.Serialization;
 
 /// <summary>
 /// Hug reaction only; the flag is set when Dropsy's hug animation finishes.

@@ -190,7 +190,7 @@ public class Birdy : Player, IHandleEvents {
 	void BecomeCostumed() {
 		Director.Enqueue (
 			Player.Dropsy.walker.ScriptWalkTo(Player.Birdy.transform.position),
-			Player.Dropsy.manager.ScriptedPlayCustom("Put Down", onFrame: 4, onFrameCallback: ToggleWearingCostume),
+			Player.Dropsy.manager.ScriptedPlayCustom("Put Down", keyframe: 4, keyaction: ToggleWearingCostume),
 			ScriptEvent.Do (() => {
 				Toolbar.SwitchControlTo(Player.Birdy);
 				Toolbar.FlashIcon("Birdy");

@@ -173,7 +173,7 @@ public class Dropsy : Player, IHandleEvents {
 		Director.Enqueue (
 			walker.ScriptTurnTo (Directions.Up),
 			1f,
-			() => IsWearingBirdMask = true,
+			(System.Action)(() => IsWearingBirdMask = true),
 			0.5f,
 			walker.ScriptTurnTo (Directions.Down),
 			0.5f, 
@@ -182,7 +182,7 @@ public class Dropsy : Player, IHandleEvents {
 			walker.ScriptWalkTo(pos.x, pos.y),
 			walker.ScriptTurnTo (Directions.Up), 
 			0.5f,
-			() => IsWearingBirdMask = false,
+			(System.Action)(() => IsWearingBirdMask = false),
 			0.5f,
 			walker.ScriptTurnTo (Directions.Down),
 			manager.ScriptedPlayCustom ("Shrug")
@@ -195,7 +195,7 @@ public class Dropsy : Player, IHandleEvents {
 		Director.Enqueue (
 			walker.ScriptTurnTo (Directions.Up),
 			1f,
-			() => IsWearingBirdMask = !IsWearingBirdMask,
+			(System.Action)(() => IsWearingBirdMask = !IsWearingBirdMask),
 			0.5f,
 			walker.ScriptTurnTo (Directions.Down)
 		);
@@ -240,7 +240,7 @@ public class Dropsy : Player, IHandleEvents {
 	    	// The sign appears 1 s after the call animation, whose sound plays on its frame 5.
 	    	Director.Enqueue (
 	    		Player.Dropsy.walker.ScriptWalkTo(callPoint.position.x, callPoint.position.y, Directions.Left),
-	    		Player.Dropsy.manager.ScriptedPlayCustom("Call Alien", onFrame: 5, onFrameCallback: () => SoundPlayer.Play("Audio/Sounds/new sounds/new voices/alien-call")),
+	    		Player.Dropsy.manager.ScriptedPlayCustom("Call Alien", keyframe: 5, keyaction: () => SoundPlayer.Play("Audio/Sounds/new sounds/new voices/alien-call")),
 	    		1d,
 	    		sign.GetComponent<AnimationManager>().ScriptedPlayCustom("Appear")
 	    	);
@@ -249,13 +249,13 @@ public class Dropsy : Player, IHandleEvents {
     		var alien = GameObject.Find("Alien").GetComponent<BehaviourAlien>();
 	    	Director.Enqueue (
 	    		Player.Dropsy.walker.ScriptWalkTo(callPoint.position.x, callPoint.position.y, Directions.Left),
-	    		Player.Dropsy.manager.ScriptedPlayCustom("Call Alien", onFrame: 5, onFrameCallback: () => SoundPlayer.Play("Audio/Sounds/new sounds/new voices/alien-call")),
+	    		Player.Dropsy.manager.ScriptedPlayCustom("Call Alien", keyframe: 5, keyaction: () => SoundPlayer.Play("Audio/Sounds/new sounds/new voices/alien-call")),
 	    		1d,
 	    		ScriptEvent.Do(alien.Appear)
 	    	);
     	} else {
 			Director.Enqueue (
-				Player.Dropsy.manager.ScriptedPlayCustom("Call Alien", onFrame: 5, onFrameCallback: () => SoundPlayer.Play("Audio/Sounds/new sounds/new voices/alien-call"))
+				Player.Dropsy.manager.ScriptedPlayCustom("Call Alien", keyframe: 5, keyaction: () => SoundPlayer.Play("Audio/Sounds/new sounds/new voices/alien-call"))
 			);
 		}
     }

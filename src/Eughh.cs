@@ -185,7 +185,7 @@ public class Eughh : Player, IHandleEvents {
 	void BecomeCostumed() {
 		Director.Enqueue (
 			Player.Dropsy.walker.ScriptWalkTo(Player.Eughh.transform.position),
-			Player.Dropsy.manager.ScriptedPlayCustom("Put Down", onFrame: 4, onFrameCallback: ToggleWearingCostume),
+			Player.Dropsy.manager.ScriptedPlayCustom("Put Down", keyframe: 4, keyaction: ToggleWearingCostume),
 			ScriptEvent.Do (() => {
 				Toolbar.SwitchControlTo(Player.Eughh);
 				Toolbar.FlashIcon("Eughh");

@@ -143,7 +143,7 @@ public class KaraokeMachine : MonoBehaviour, IHandleEvents
         , 6.5
         , ScriptEvent.Do(()=>
         {
-          CameraSystem.Follow(forkparker.transform, snap: false);
+          CameraSystem.Follow(forkparker.transform, instantSnap: false);
           karaokegirl.GetComponent<AnimationManager>().PlayCustom("Sing Happy");
         })
         , 0.1
@@ -155,7 +155,7 @@ public class KaraokeMachine : MonoBehaviour, IHandleEvents
         , ScriptEvent.Do(()=> 
         {
           Player.Dropsy.manager.PlayCustom("Sing");
-          CameraSystem.Follow(Player.Current.transform, snap: false);
+          CameraSystem.Follow(Player.Current.transform, instantSnap: false);
         })
         , 3
         , ScriptEvent.Do(()=>

@@ -1,4 +1,3 @@
-using MonoTools.Input;
 using UnityEngine;
 
 /*

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 
 public class RenderSettings : MonoBehaviour {
 	public OLDTVScreen tvScreen;

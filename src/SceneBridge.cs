@@ -109,7 +109,7 @@ public class SceneBridge : MonoBehaviour, IHandleEvents
 
   void ChangeToTargetScene()
   {
-    foreach (Player player in new[] { Player.Dropsy, Player.Eughh, Player.Mousy, Player.Birdy })
+    foreach (Player player in new Player[] { Player.Dropsy, Player.Eughh, Player.Mousy, Player.Birdy })
     {
       if (player != null && player.Enabled)
         GameState.Positions[player.PlayerType] = player.transform.position;
@@ -164,8 +164,8 @@ public class SceneBridge : MonoBehaviour, IHandleEvents
       Player.Dropsy
     );
 
-    var players = new[] { Player.Dropsy, Player.Eughh, Player.Mousy, Player.Birdy };
-    var otherPlayers = new[] { Player.Eughh, Player.Mousy, Player.Birdy };
+    var players = new Player[] { Player.Dropsy, Player.Eughh, Player.Mousy, Player.Birdy };
+    var otherPlayers = new Player[] { Player.Eughh, Player.Mousy, Player.Birdy };
 
 
 

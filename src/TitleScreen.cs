@@ -41,7 +41,7 @@ public class TitleScreen : MonoBehaviour {
 	}
 
 	void Start () {
-		Cursor.visible = false;
+		UnityEngine.Cursor.visible = false;
 		// Clears any state left from a previous session before a new game or continue.
 		GameState.Clear();
 		Inventory.Clear();
