@@ -8,7 +8,7 @@ using UnityEngine;
 
 namespace Example
 {
-	public static class Assets
+	public static partial class Assets
 	{
 		/// <summary>
 		/// Registers every scene builder, the fallback room and the prefabs with the engine.
@@ -17,7 +17,9 @@ namespace Example
 		{
 			EngineHost.RegisterScene("Splash", Splash);
 			EngineHost.RegisterScene("Title", Title);
-			EngineHost.RegisterAsset("Prefabs/Characters/Dropsy", DropsyPrefab());
+			EngineHost.SceneFallback = Room;
+			RegisterPrefabs();
+			RegisterInterface();
 		}
 
 		// Scenes
@@ -32,14 +34,25 @@ namespace Example
 			screen.Ixvozo = Cel("Graphics/Splash/Ixvozo");
 			screen.black = Make("Black", splash).AddComponent<SpriteRenderer>();
 
+			PersistentAudio();
+		}
+
+		/// <summary>
+		/// The persistent "Audio" (one-shot sounds) and "Music" objects that the splash scene holds.
+		/// </summary>
+		public static void PersistentAudio()
+		{
 			var audio = Make("Audio");
 			audio.AddComponent<Perpetuate>();
 			audio.AddComponent<SoundPlayer>().source = audio.AddComponent<AudioSource>();
 
+			// Inactive until its sources are set, for when this runs outside a scene build.
 			var music = Make("Music");
+			music.SetActive(false);
 			var player = music.AddComponent<MusicPlayer>();
 			player.musicSource = Make("Music Source", music).AddComponent<AudioSource>();
 			player.ambience1Source = Make("Ambience Source", music).AddComponent<AudioSource>();
+			music.SetActive(true);
 		}
 
 		static void Title()
@@ -64,45 +77,39 @@ namespace Example
 			return button.AddComponent<ClickSprite>();
 		}
 
-		// Prefabs
-
-		static GameObject DropsyPrefab()
+		/// <summary>
+		/// The bare room that any scene without a builder gets: its default-entry bridge leads back to
+		/// the room the player came from, else to itself.
+		/// </summary>
+		public static void Room(string name)
 		{
-			var dropsy = Prefab("Dropsy");
-			var agent = dropsy.AddComponent<PolyNavAgent>();
-			agent.maxSpeed = 100;
-			var sprite = Make("Sprite", dropsy);
-			var controller = Animated(sprite, CharacterStrips(
-				"Sad Idle", "Sad Walk", "Mask Idle", "Mask Walk", "Mask Talk", "Shrug", "No", "Scared", "Give",
-				"ReachInPants", "Hug Eughh", "Hug Mousy", "Hug Birdy", "Hug Success Side", "Hug Success Low",
-				"Wake Up", "Stunned", "Snipped", "Call Alien", "Vampire"));
-			sprite.AddComponent<DayNightTint>();
-			dropsy.AddComponent<AnimationManager>().animationDirections = AnimationManager.DirectionalAnimationType.Axial;
-			dropsy.AddComponent<Walker>();
-			var collider = dropsy.AddComponent<BoxCollider2D>();
-			collider.size = new Vector2(30, 80);
-			collider.offset = new Vector2(0, 40);
-			dropsy.AddComponent<Clickable>();
-			dropsy.AddComponent<Dropsy>();
-			dropsy.AddComponent<UseWalkToPoint>();
-			Make("WalkToPoint", dropsy, 0, -10);
-			return dropsy;
+			Make("Room").AddComponent<RoomProperties>();
+			Make("Stage");
+			var binder = Make("CameraBinder");
+			binder.transform.position = new Vector3(0, 0, 100);
+			binder.AddComponent<CameraBinder>();
+			binder.AddComponent<BoxCollider2D>().size = new Vector2(320, 180);
+			Make("Floor").AddComponent<PolyNav2D>();
+			Make("Tracks").AddComponent<Tracks>();
+			var back = RoomProperties.CurrentSceneName;
+			Bridge(string.IsNullOrEmpty(back) ? name : back, 140, -40);
 		}
 
 		/// <summary>
-		/// Idle, Walk and Talk looping, in their Up, Side and Down variants, then the given one-shot
-		/// strips.
+		/// A room exit to the given scene, walked to from inside the room and left toward the nearer
+		/// side.
 		/// </summary>
-		static AnimationStrip[] CharacterStrips(params string[] oneShots)
+		public static SceneBridge Bridge(string toScene, float x, float y)
 		{
-			var strips = new List<AnimationStrip>();
-			foreach (var loop in new[] { "Idle", "Walk", "Talk" })
-			{
-				strips.Add(Strip(loop, 8));
-				foreach (var side in new[] { "Up", "Side", "Down" }) strips.Add(Strip(loop + " " + side, 8));
-			}
-			foreach (var name in oneShots) strips.Add(Strip(name, 16, 0));
-			return strips.ToArray();
+			var bridge = Make("Exit to " + toScene, null, x, y);
+			float side = x < 0 ? -1 : 1;
+			Make("WalkToPoint", bridge, -20 * side, 0);
+			Make("WalkOffPoint", bridge, 30 * side, 0);
+			bridge.AddComponent<Clickable>().cursorHoverAnimation = CursorHovers.Exit;
+			Box(bridge.AddComponent<PolygonCollider2D>(), 40, 120);
+			var sceneBridge = bridge.AddComponent<SceneBridge>();
+			sceneBridge.toScene = toScene;
+			return sceneBridge;
 		}
 
 		// Building blocks

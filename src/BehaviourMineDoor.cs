@@ -39,6 +39,7 @@ public class BehaviourMineDoor : MonoBehaviour, IHandleEvents
                 },2,()=>{
                     SoundPlayer.Play("Audio/Sounds/new sounds/finalsounds-mine-broken-lever");
                 });
+                return EventResponse.Handled;
             }
 			else if (action == "Mine Crank 1")
 			{

@@ -113,7 +113,7 @@ public class GameFlagBlocker : MonoBehaviour, IHandleEvents {
 		}
 
 		//Blocked events is not dependent on flags
-		if (blockedEvents.Length == 0 || (blockedEvents.Any(e => e == type) && blockedActions.Length == 0 || blockedActions.Any(a => a == action))) {
+		if (blockedEvents.Length == 0 || (blockedEvents.Any(e => e == type) && (blockedActions.Length == 0 || blockedActions.Any(a => a == action)))) {
 			//Return unhandled do allow event to continue down the normal chain, blocked to stop
 			if (blockIfConditionNotMet == conditionMet) {
 				return EventResponse.Unhandled;

@@ -19,12 +19,7 @@ public abstract class GameTest : IDisposable
 	protected GameTest()
 	{
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", DataPath);
-		EngineHost.Reset();
-		EngineHost.Log = Log;
-		GameState.Clear();
-		Inventory.Clear();
-		Director.Cancel();
-		Example.Assets.Register();
+		Restart();
 	}
 
 	public void Dispose()
@@ -42,13 +37,63 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>
-	/// Loads a scene as the game does and runs the frame that builds it.
+	/// Loads a scene as the game does and runs the frame that builds it; a room loaded first gets
+	/// the persistent audio objects that the splash scene would have left, and the Save folder.
 	/// </summary>
 	protected void Load(string scene)
 	{
+		if (GameObject.Find("Audio") == null && scene != "Splash")
+		{
+			Example.Assets.PersistentAudio();
+			_ = Storage.AutosaveExists;
+		}
 		SceneManager.LoadScene(scene);
 		EngineHost.Frame(Program.FrameSeconds);
 	}
 
 	protected string ActiveScene => SceneManager.GetActiveScene().name;
+
+	/// <summary>
+	/// The engine logs an exception thrown in a script's message as an "error:" line.
+	/// </summary>
+	protected void AssertNoErrors() => Assert.DoesNotContain("error:", Log.ToString());
+
+	/// <summary>
+	/// Stops the program and starts it again on the same data path: a clean engine and the
+	/// example's assets, the game's statics as a new run has them.
+	/// </summary>
+	protected void Restart()
+	{
+		EngineHost.Reset();
+		EngineHost.Log = Log;
+		GameState.Clear();
+		Inventory.Clear();
+		Director.Cancel();
+		Settings.Music = Settings.Sound = Settings.ShowHovers = true;
+		Settings.Clownshoes = false;
+		Settings.ScreenSize = Settings.ScreenSizes.Full;
+		RoomProperties.CurrentSceneName = RoomProperties.PreviousSceneName = null;
+		Example.Assets.Register();
+	}
+
+	/// <summary>
+	/// The screen pixel over a world point, as the game camera sees it.
+	/// </summary>
+	protected static string Pixel(Vector3 world)
+	{
+		var camera = CameraSystem.gameCamera.transform.position;
+		return Px(world.x - camera.x) + " " + Py(world.y - camera.y);
+	}
+
+	/// <summary>
+	/// The screen pixel over a UI point (the UI layer sits 5000 units up).
+	/// </summary>
+	protected static string UIPixel(Vector3 ui) => Px(ui.x) + " " + Py(ui.y - 5000);
+
+	static string Px(float x) => ((int)System.Math.Round(960 + 6 * x) + 3).ToString();
+	static string Py(float y) => ((int)System.Math.Round(540 + 6 * y) + 3).ToString();
+
+	protected void ClickWorld(Vector3 world) => Run("click " + Pixel(world));
+	protected void ClickWorld(string name) => ClickWorld(GameObject.Find(name).transform.position);
+	protected void ClickUI(string name) => Run("click " + UIPixel(GameObject.Find(name).transform.position));
 }
