@@ -73,6 +73,9 @@ public abstract class GameTest : IDisposable
 		Settings.Clownshoes = false;
 		Settings.ScreenSize = Settings.ScreenSizes.Full;
 		RoomProperties.CurrentSceneName = RoomProperties.PreviousSceneName = null;
+		SceneBridge.BridgePointToUse = "";
+		SceneBridge.BlockPlacement = GameState.IsLoading = MapPoint.IgnoreNextClick = false;
+		Cursor.CursorAction = "Click";
 		Example.Assets.Register();
 	}
 
