@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Example;
@@ -76,6 +77,14 @@ public abstract class GameTest : IDisposable
 		SceneBridge.BridgePointToUse = "";
 		SceneBridge.BlockPlacement = GameState.IsLoading = MapPoint.IgnoreNextClick = false;
 		Cursor.CursorAction = "Click";
+		OptionsWindow.IsOpen = FileWindow.IsOpen = InventoryWindow.IsOpen = CloseupWindow.IsOpen = SleepClockWindow.IsOpen = false;
+		// A new run reads the save files again.
+		typeof(Storage).GetField("hasPopulatedSaveCache", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		for (int i = 0; i < 6; i++)
+		{
+			Storage.SaveCache[i] = null;
+			Storage.ScreenshotCache[i] = null;
+		}
 		Example.Assets.Register();
 	}
 

@@ -7,11 +7,6 @@ using Xunit;
 
 public class OptionsTests : GameTest
 {
-	/// <summary>
-	/// The windows' open flags are statics that a new run starts closed; Restart does not reset them.
-	/// </summary>
-	public OptionsTests() => OptionsWindow.IsOpen = FileWindow.IsOpen = false;
-
 	[Fact]
 	public void MusicToggleSurvivesARestart()
 	{
