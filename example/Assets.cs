@@ -79,7 +79,7 @@ namespace Example
 
 		/// <summary>
 		/// The bare room that any scene without a builder gets: its default-entry bridge leads back to
-		/// the room the player came from, else to itself.
+		/// the room the player came from, else to itself; its Tracks list one music clip named after it.
 		/// </summary>
 		public static void Room(string name)
 		{
@@ -90,7 +90,7 @@ namespace Example
 			binder.AddComponent<CameraBinder>();
 			binder.AddComponent<BoxCollider2D>().size = new Vector2(320, 180);
 			Make("Floor").AddComponent<PolyNav2D>();
-			Make("Tracks").AddComponent<Tracks>();
+			Make("Tracks").AddComponent<Tracks>().Music = new[] { Resources.Load<AudioClip>("Audio/Music/" + name) };
 			var back = RoomProperties.CurrentSceneName;
 			Bridge(string.IsNullOrEmpty(back) ? name : back, 140, -40);
 		}
