@@ -112,6 +112,21 @@ namespace Example
 			return sceneBridge;
 		}
 
+		/// <summary>
+		/// The clown car at x, y: a click walks the hero to its "WalkToPoint" and on arrival opens the
+		/// map; a car trip ends there. It shows only in the room Strings.ClownCarScene names.
+		/// </summary>
+		public static global::ClownCar ClownCar(float x, float y)
+		{
+			var car = Make("Clown Car", null, x, y);
+			Make("WalkToPoint", car, 0, -30);
+			car.AddComponent<Clickable>();
+			Box(car.AddComponent<PolygonCollider2D>(), 60, 40);
+			var clownCar = car.AddComponent<global::ClownCar>();
+			car.AddComponent<UseWalkToPoint>();
+			return clownCar;
+		}
+
 		// Building blocks
 
 		/// <summary>
