@@ -75,6 +75,7 @@ public abstract class GameTest : IDisposable
 		RoomProperties.CurrentSceneName = RoomProperties.PreviousSceneName = null;
 		SceneBridge.BridgePointToUse = "";
 		SceneBridge.BlockPlacement = GameState.IsLoading = MapPoint.IgnoreNextClick = false;
+		InventoryWindow.IsOpen = CloseupWindow.IsOpen = false;
 		Cursor.CursorAction = "Click";
 		Example.Assets.Register();
 	}
