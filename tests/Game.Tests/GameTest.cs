@@ -76,7 +76,6 @@ public abstract class GameTest : IDisposable
 		RoomProperties.CurrentSceneName = RoomProperties.PreviousSceneName = null;
 		SceneBridge.BridgePointToUse = "";
 		SceneBridge.BlockPlacement = GameState.IsLoading = MapPoint.IgnoreNextClick = false;
-		InventoryWindow.IsOpen = CloseupWindow.IsOpen = false;
 		Cursor.CursorAction = "Click";
 		OptionsWindow.IsOpen = FileWindow.IsOpen = InventoryWindow.IsOpen = CloseupWindow.IsOpen = SleepClockWindow.IsOpen = false;
 		// A new run reads the save files again.
