@@ -17,6 +17,7 @@ namespace Example
 		{
 			EngineHost.RegisterScene("Splash", Splash);
 			EngineHost.RegisterScene("Title", Title);
+			EngineHost.RegisterScene("Credits", Credits);
 			EngineHost.SceneFallback = Room;
 			RegisterPrefabs();
 			RegisterInterface();
@@ -93,6 +94,23 @@ namespace Example
 			Make("Tracks").AddComponent<Tracks>();
 			var back = RoomProperties.CurrentSceneName;
 			Bridge(string.IsNullOrEmpty(back) ? name : back, 140, -40);
+		}
+
+		/// <summary>
+		/// The ending's "Credits" room, without exits: CutsceneCredits scrolls "Credits" up from y 0
+		/// and drifts the "Ship".
+		/// </summary>
+		static void Credits()
+		{
+			Make("Room").AddComponent<RoomProperties>();
+			Make("Stage");
+			var binder = Make("CameraBinder");
+			binder.AddComponent<CameraBinder>();
+			binder.AddComponent<BoxCollider2D>().size = new Vector2(320, 180);
+			Make("Tracks").AddComponent<Tracks>();
+			Make("Credits");
+			Make("Ship", null, -80, 40);
+			Make("Credits Cutscene").AddComponent<CutsceneCredits>();
 		}
 
 		/// <summary>

@@ -1,0 +1,68 @@
+using Example;
+using UnityEngine;
+using Xunit;
+
+public class EndingTests : GameTest
+{
+	[Fact]
+	public void BirdMaskTogglesInForestNest()
+	{
+		Load("Forest Nest");
+		Run("wait 2");
+		Inventory.Add("Bird Mask", false);
+
+		UseOnHero("Bird Mask");
+		Run("wait 3");
+		Assert.True(Player.Dropsy.IsWearingBirdMask);
+		Assert.Equal("Mask Idle", Player.Dropsy.manager.IdleAnimation);
+
+		UseOnHero("Bird Mask");
+		Run("wait 3");
+		Assert.False(Player.Dropsy.IsWearingBirdMask);
+		Assert.Equal("Idle", Player.Dropsy.manager.IdleAnimation);
+		AssertNoErrors();
+	}
+
+	[Fact]
+	public void HundredFartsInTheFileWindowEarnGassy()
+	{
+		Load("City Main");
+		Run("wait 2", "press Escape", "wait 0.1", "release Escape", "wait 1");
+		ClickUI("Options Window/File");
+		Run("wait 1");
+		for (int i = 0; i < 99; i++) ClickUI("File Window/Fart");
+		Assert.False(Achievements.Get("ACH_GASSY"));
+		ClickUI("File Window/Fart");
+		Assert.True(Achievements.Get("ACH_GASSY"));
+		AssertNoErrors();
+	}
+
+	[Fact]
+	public void CreditsEndRestartsTheGameAtTheSplash()
+	{
+		Flags.Set("Test Flag", true);
+		Inventory.Add("Alien Call", false);
+		Load("Credits");
+		Run("wait 165");
+		Assert.Equal("Credits", ActiveScene);
+		Run("wait 20");
+
+		Assert.Equal("Splash", ActiveScene);
+		Assert.False(GameState.FlagExists("Test Flag"));
+		Assert.Empty(Inventory.Contents);
+		Assert.Null(GameObject.Find("UI Camera"));
+		AssertNoErrors();
+	}
+
+	/// <summary>
+	/// Takes the item out of the inventory as a player does and clicks it on the hero.
+	/// </summary>
+	void UseOnHero(string item)
+	{
+		Run("press Return", "wait 0.1", "release Return", "wait 2");
+		ClickUI("Item Container/" + item);
+		Run("wait 0.5");
+		Assert.Equal(item, Cursor.CursorAction);
+		ClickWorld(Player.Dropsy.transform.position + new Vector3(0, 40, 0));
+	}
+}
