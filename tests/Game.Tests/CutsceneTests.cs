@@ -33,7 +33,7 @@ public class CutsceneTests : GameTest
 		Load("Beach Museum Exhibit");
 		Run("wait 2");
 		Inventory.Add("Rotten Snack Cake", false);
-		Hold("Rotten Snack Cake");
+		PickItem("Rotten Snack Cake");
 		ClickWorld("Caged Crab");
 		WaitFor(() => ActiveScene == "Beach Main", 20);
 
@@ -88,7 +88,7 @@ public class CutsceneTests : GameTest
 		Assert.InRange(Player.Dropsy.transform.position.x, 48, 50);
 
 		Inventory.Add("Rascal Tyre", false);
-		Hold("Rascal Tyre");
+		PickItem("Rascal Tyre");
 		ClickWorld("Airport Guard");
 		WaitFor(() => Flags.ShowedAirportGuardTyre, 5);
 		WaitFor(() => !Director.BlockControl, 10);
@@ -99,7 +99,7 @@ public class CutsceneTests : GameTest
 		WaitFor(() => !Director.BlockControl, 10);
 		Assert.InRange(Player.Dropsy.transform.position.x, 48, 50);
 
-		Hold("Rascal Tyre");
+		PickItem("Rascal Tyre");
 		ClickWorld("Rascal Scooter");
 		WaitFor(() => Flags.AttachedRascalTyre, 10);
 		Assert.Empty(Inventory.Contents);
@@ -199,29 +199,5 @@ public class CutsceneTests : GameTest
 		thing.AddComponent<UseWalkToPoint>();
 		Example.Assets.Make("WalkToPoint", thing, dx, -40);
 		return thing;
-	}
-
-	/// <summary>
-	/// Takes an item from the inventory as the player does: Return opens it (after the hero's
-	/// ReachInPants), a click on the item makes it the cursor action.
-	/// </summary>
-	void Hold(string item)
-	{
-		Run("press Return", "release Return", "wait 2");
-		Assert.True(InventoryWindow.IsOpen);
-		ClickUI("Item Container/" + item);
-		Run("wait 0.5");
-		Assert.Equal(item, Cursor.CursorAction);
-	}
-
-	/// <summary>
-	/// Runs frames until the condition holds (at most the given seconds) and returns the seconds taken.
-	/// </summary>
-	static float WaitFor(System.Func<bool> condition, float seconds)
-	{
-		float t = 0;
-		for (; !condition() && t < seconds; t += Example.Program.FrameSeconds) Example.Program.Wait(Example.Program.FrameSeconds);
-		Assert.True(condition(), "timed out");
-		return t;
 	}
 }

@@ -46,17 +46,6 @@ public class DialogueTests : GameTest
 		return phrase;
 	}
 
-	/// <summary>
-	/// Runs frames until the condition holds (at most 10 s) and returns the seconds it took.
-	/// </summary>
-	static float WaitFor(System.Func<bool> condition)
-	{
-		float t = 0;
-		for (; !condition() && t < 10; t += Program.FrameSeconds) Program.Wait(Program.FrameSeconds);
-		Assert.True(condition(), "timed out");
-		return t;
-	}
-
 	[Fact]
 	public void AClickedNpcPlaysItsPhrasesInOrderAndFiresDialogueFinished()
 	{

@@ -59,10 +59,7 @@ public class EndingTests : GameTest
 	/// </summary>
 	void UseOnHero(string item)
 	{
-		Run("press Return", "wait 0.1", "release Return", "wait 2");
-		ClickUI("Item Container/" + item);
-		Run("wait 0.5");
-		Assert.Equal(item, Cursor.CursorAction);
+		PickItem(item);
 		ClickWorld(Player.Dropsy.transform.position + new Vector3(0, 40, 0));
 	}
 }

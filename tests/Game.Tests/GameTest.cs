@@ -108,4 +108,29 @@ public abstract class GameTest : IDisposable
 	protected void ClickWorld(Vector3 world) => Run("click " + Pixel(world));
 	protected void ClickWorld(string name) => ClickWorld(GameObject.Find(name).transform.position);
 	protected void ClickUI(string name) => Run("click " + UIPixel(GameObject.Find(name).transform.position));
+
+	/// <summary>
+	/// Runs frames until the condition holds (failing after the given seconds) and returns the
+	/// seconds it took.
+	/// </summary>
+	protected static float WaitFor(Func<bool> condition, float seconds = 15)
+	{
+		float t = 0;
+		for (; !condition() && t < seconds; t += Program.FrameSeconds) Program.Wait(Program.FrameSeconds);
+		Assert.True(condition(), "timed out");
+		return t;
+	}
+
+	/// <summary>
+	/// Takes an item out of the inventory as a player does: Return opens the window after the
+	/// hero's ReachInPants, and a click on the item's slot makes it the cursor action.
+	/// </summary>
+	protected void PickItem(string item)
+	{
+		WaitFor(() => !Director.BlockControl);
+		Run("press Return", "release Return");
+		WaitFor(() => InventoryWindow.IsOpen && !Director.BlockControl);
+		ClickUI("Item Container/" + item);
+		Assert.Equal(item, Cursor.CursorAction);
+	}
 }

@@ -36,29 +36,6 @@ public class StoryTests : GameTest
 		Example.Assets.Make("WalkToPoint", go, x, y);
 	}
 
-	/// <summary>
-	/// Runs frames until the condition holds (at most 15 s).
-	/// </summary>
-	static void WaitFor(Func<bool> condition)
-	{
-		for (float t = 0; !condition() && t < 15; t += Program.FrameSeconds) Program.Wait(Program.FrameSeconds);
-		Assert.True(condition(), "timed out");
-	}
-
-	/// <summary>
-	/// Opens the inventory as a player does, waits for the hero's reach into his pants, and picks
-	/// the item as the cursor action.
-	/// </summary>
-	void PickItem(string item)
-	{
-		WaitFor(() => !Director.BlockControl);
-		Run("press Return", "release Return");
-		WaitFor(() => Player.Dropsy.manager.customAnimationName == "ReachInPants");
-		WaitFor(() => InventoryWindow.IsOpen && !Director.BlockControl);
-		ClickUI("Item Container/" + item);
-		Assert.Equal(item, Cursor.CursorAction);
-	}
-
 	[Fact]
 	public void GiveTheAlienDudeACoinForTheAlienCall()
 	{
