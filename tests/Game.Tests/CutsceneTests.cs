@@ -15,7 +15,7 @@ public class CutsceneTests : GameTest
 		EngineHost.RegisterScene("Beach Museum Exhibit", () =>
 		{
 			Example.Assets.Room("Beach Museum Exhibit");
-			var crab = Thing("Caged Crab", -60, 30);
+			var crab = Walkable("Caged Crab", -60, 30);
 			crab.AddComponent<AnimationManager>();
 			Example.Assets.Animated(crab, Example.Assets.Strip("Idle", 4), Example.Assets.Strip("Alert", 6, 0));
 			crab.AddComponent<BehaviourCagedCrab>().escapeClip = Resources.Load<AudioClip>("Audio/Sounds/crab-escape");
@@ -67,13 +67,13 @@ public class CutsceneTests : GameTest
 		EngineHost.RegisterScene("Airport", () =>
 		{
 			Example.Assets.Room("Airport");
-			var guard = Thing("Airport Guard", -60, 70);
+			var guard = Walkable("Airport Guard", -60, 70);
 			guard.AddComponent<AnimationManager>();
 			Example.Assets.Animated(guard, Example.Assets.Strip("Idle", 4), Example.Assets.Strip("Idle Awake", 4), Example.Assets.Strip("Yell", 4),
 				Example.Assets.Strip("Talk", 4), Example.Assets.Strip("Wake Up", 6, 0));
 			guard.AddComponent<BehaviourAirportGuard>();
 			Example.Assets.Make("GuardHugPoint", null, -30, -40);
-			var scooter = Thing("Rascal Scooter", 60, 0);
+			var scooter = Walkable("Rascal Scooter", 60, 0);
 			Example.Assets.Animated(scooter, Example.Assets.Strip("Broken", 1), Example.Assets.Strip("Fixed", 1));
 			scooter.AddComponent<BehaviourRascalScooter>();
 		});
@@ -191,13 +191,10 @@ public class CutsceneTests : GameTest
 	/// <summary>
 	/// A clickable object at (x, 0) that the hero walks to (its "WalkToPoint" dx along, 40 below).
 	/// </summary>
-	static GameObject Thing(string name, float x, float dx)
+	static GameObject Walkable(string name, float x, float dx)
 	{
-		var thing = Example.Assets.Make(name, null, x, 0);
-		thing.AddComponent<BoxCollider2D>().size = new Vector2(30, 60);
-		thing.AddComponent<Clickable>().cursorHoverAnimation = CursorHovers.Hand;
-		thing.AddComponent<UseWalkToPoint>();
-		Example.Assets.Make("WalkToPoint", thing, dx, -40);
+		var thing = Thing(name, x, 0, 30, 60);
+		WalkedTo(thing, dx, -40);
 		return thing;
 	}
 }

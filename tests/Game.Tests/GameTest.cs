@@ -60,6 +60,36 @@ public abstract class GameTest : IDisposable
 	protected void AssertNoErrors() => Assert.DoesNotContain("error:", Log.ToString());
 
 	/// <summary>
+	/// Loads a bare room holding what the builder adds and lets the hero walk in.
+	/// </summary>
+	protected void LoadRoom(string name, Action build)
+	{
+		EngineHost.RegisterScene(name, () => { Example.Assets.Room(name); build(); });
+		Load(name);
+		Run("wait 2");
+	}
+
+	/// <summary>
+	/// An object the hero can click: a Clickable and a w by h polygon collider.
+	/// </summary>
+	protected static GameObject Thing(string name, float x, float y, float w = 30, float h = 40, GameObject parent = null)
+	{
+		var go = Example.Assets.Make(name, parent, x, y);
+		go.AddComponent<Clickable>();
+		Example.Assets.Box(go.AddComponent<PolygonCollider2D>(), w, h);
+		return go;
+	}
+
+	/// <summary>
+	/// Adds UseWalkToPoint after the object's own handlers, with its "WalkToPoint" child.
+	/// </summary>
+	protected static void WalkedTo(GameObject go, float x, float y)
+	{
+		go.AddComponent<UseWalkToPoint>();
+		Example.Assets.Make("WalkToPoint", go, x, y);
+	}
+
+	/// <summary>
 	/// Stops the program and starts it again on the same data path: a clean engine and the
 	/// example's assets, the game's statics as a new run has them.
 	/// </summary>
@@ -77,6 +107,7 @@ public abstract class GameTest : IDisposable
 		SceneBridge.BridgePointToUse = "";
 		SceneBridge.BlockPlacement = GameState.IsLoading = MapPoint.IgnoreNextClick = false;
 		Cursor.CursorAction = "Click";
+		Toolbar.ForceOpen = Toolbar.ForceHide = false;
 		OptionsWindow.IsOpen = FileWindow.IsOpen = InventoryWindow.IsOpen = CloseupWindow.IsOpen = SleepClockWindow.IsOpen = false;
 		// A new run reads the save files again.
 		typeof(Storage).GetField("hasPopulatedSaveCache", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);

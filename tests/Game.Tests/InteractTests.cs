@@ -114,16 +114,7 @@ public class InteractTests : GameTest
 	/// <summary>
 	/// Loads the bare room "Park" (the hero enters at (120, -40)) with the given objects.
 	/// </summary>
-	void Room(System.Action objects = null)
-	{
-		EngineHost.RegisterScene("Park", () =>
-		{
-			Example.Assets.Room("Park");
-			objects?.Invoke();
-		});
-		Load("Park");
-		Run("wait 2");
-	}
+	void Room(System.Action objects = null) => LoadRoom("Park", objects ?? (() => { }));
 
 	/// <summary>
 	/// A clickable object at (x, 0) with the given handlers, then UseWalkToPoint and its
@@ -131,12 +122,9 @@ public class InteractTests : GameTest
 	/// </summary>
 	static void Thing(string name, float x, System.Action<GameObject> handlers)
 	{
-		var thing = Example.Assets.Make(name, null, x, 0);
-		thing.AddComponent<BoxCollider2D>().size = new Vector2(30, 60);
-		thing.AddComponent<Clickable>().cursorHoverAnimation = CursorHovers.Hand;
+		var thing = Thing(name, x, 0, 30, 60);
 		handlers(thing);
-		thing.AddComponent<UseWalkToPoint>();
-		Example.Assets.Make("WalkToPoint", thing, 0, -40);
+		WalkedTo(thing, 0, -40);
 	}
 
 	static void SetFlag(GameObject thing, string flag)

@@ -6,36 +6,6 @@ using Xunit;
 
 public class StoryTests : GameTest
 {
-	/// <summary>
-	/// Loads a bare room holding what the builder adds and lets the hero walk in.
-	/// </summary>
-	void LoadRoom(string name, Action build)
-	{
-		EngineHost.RegisterScene(name, () => { Example.Assets.Room(name); build(); });
-		Load(name);
-		Run("wait 2");
-	}
-
-	/// <summary>
-	/// An object the hero can click: a Clickable and a w by h polygon collider.
-	/// </summary>
-	static GameObject Thing(string name, float x, float y, float w = 30, float h = 40, GameObject parent = null)
-	{
-		var go = Example.Assets.Make(name, parent, x, y);
-		go.AddComponent<Clickable>();
-		Example.Assets.Box(go.AddComponent<PolygonCollider2D>(), w, h);
-		return go;
-	}
-
-	/// <summary>
-	/// Adds UseWalkToPoint after the object's own handlers, with its "WalkToPoint" child.
-	/// </summary>
-	static void WalkedTo(GameObject go, float x, float y)
-	{
-		go.AddComponent<UseWalkToPoint>();
-		Example.Assets.Make("WalkToPoint", go, x, y);
-	}
-
 	[Fact]
 	public void GiveTheAlienDudeACoinForTheAlienCall()
 	{
