@@ -52,17 +52,12 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
-		// Scaled seconds since the last EngineHost.Reset.
-		public static float time { get; internal set; }
 
 		internal static void Reset()
 		{
 			deltaTime = 0;
-			unscaledDeltaTime = 0;
 			timeScale = 1;
-			time = 0;
 		}
 	}
 

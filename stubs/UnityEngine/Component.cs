@@ -32,7 +32,6 @@ namespace UnityEngine
 		public T[] GetComponents<T>() => owner.GetComponents<T>();
 		public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>();
 		public T[] GetComponentsInChildren<T>() => owner.GetComponentsInChildren<T>();
-		public T GetComponentInParent<T>() => owner.GetComponentInParent<T>();
 	}
 
 	public class Behaviour : Component

@@ -14,10 +14,6 @@ namespace UnityEngine
 		internal bool dontDestroy;
 		readonly Transform transform_;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		public GameObject(string name)
 		{
 			this.name = name;

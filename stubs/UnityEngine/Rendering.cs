@@ -5,7 +5,6 @@ namespace UnityEngine
 {
 	public enum FilterMode
 	{
-		Point,
 		Bilinear,
 		Trilinear,
 	}

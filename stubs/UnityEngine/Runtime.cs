@@ -156,9 +156,7 @@ namespace UnityEngine
 		{
 			FrameIndex++;
 			Clock += seconds;
-			Time.unscaledDeltaTime = seconds;
 			Time.deltaTime = seconds * Time.timeScale;
-			Time.time += Time.deltaTime;
 
 			bool any = true;
 			while (any)

@@ -39,12 +39,6 @@ namespace UnityEngine
 			set { local = parentTransform == null ? value : Vector3.Unscale(value - parentTransform.position, parentTransform.lossyScale); }
 		}
 
-		public Vector3 localEulerAngles
-		{
-			get { return euler; }
-			set { euler = value; }
-		}
-
 		public Vector3 eulerAngles
 		{
 			get { return parentTransform == null ? euler : parentTransform.eulerAngles + euler; }
