@@ -85,16 +85,25 @@ namespace Example
 		/// </summary>
 		public static void Room(string name)
 		{
+			RoomShell().Music = new[] { Resources.Load<AudioClip>("Audio/Music/" + name) };
+			Make("Floor").AddComponent<PolyNav2D>();
+			var back = RoomProperties.CurrentSceneName;
+			Bridge(string.IsNullOrEmpty(back) ? name : back, 140, -40);
+		}
+
+		/// <summary>
+		/// What every room holds: RoomProperties, "Stage", a screen-sized "CameraBinder" behind
+		/// everything clickable, and the room's Tracks.
+		/// </summary>
+		static Tracks RoomShell()
+		{
 			Make("Room").AddComponent<RoomProperties>();
 			Make("Stage");
 			var binder = Make("CameraBinder");
 			binder.transform.position = new Vector3(0, 0, 100);
 			binder.AddComponent<CameraBinder>();
 			binder.AddComponent<BoxCollider2D>().size = new Vector2(320, 180);
-			Make("Floor").AddComponent<PolyNav2D>();
-			Make("Tracks").AddComponent<Tracks>().Music = new[] { Resources.Load<AudioClip>("Audio/Music/" + name) };
-			var back = RoomProperties.CurrentSceneName;
-			Bridge(string.IsNullOrEmpty(back) ? name : back, 140, -40);
+			return Make("Tracks").AddComponent<Tracks>();
 		}
 
 		/// <summary>
@@ -103,12 +112,7 @@ namespace Example
 		/// </summary>
 		static void Credits()
 		{
-			Make("Room").AddComponent<RoomProperties>();
-			Make("Stage");
-			var binder = Make("CameraBinder");
-			binder.AddComponent<CameraBinder>();
-			binder.AddComponent<BoxCollider2D>().size = new Vector2(320, 180);
-			Make("Tracks").AddComponent<Tracks>();
+			RoomShell();
 			Make("Credits");
 			Make("Ship", null, -80, 40);
 			Make("Credits Cutscene").AddComponent<CutsceneCredits>();
