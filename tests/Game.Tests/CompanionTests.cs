@@ -37,6 +37,7 @@ public class CompanionTests : GameTest
 		EngineHost.RegisterScene("City Park", () =>
 		{
 			Example.Assets.Room("City Park");
+			Example.Assets.Bridge("City Main", -140, -40);
 			var spot = Example.Assets.Make("Dig Spot", null, -100, -40);
 			spot.AddComponent<Clickable>();
 			Example.Assets.Box(spot.AddComponent<PolygonCollider2D>(), 20, 20);
@@ -60,9 +61,16 @@ public class CompanionTests : GameTest
 		Assert.True(Flags.Get("Dug City Park"));
 		Assert.Equal(hero, Player.Dropsy.transform.position);
 
-		// With Mousy and Birdy unavailable, R1 skips them back to the hero.
+		// With Mousy and Birdy unavailable, R1 skips them back to the hero. Eughh stays where he was
+		// left until the hero walks out of the room; in the next room he follows the hero again.
 		Run("press R1", "release R1");
 		Assert.Equal(Player.Dropsy, Player.Current);
+		ClickWorld("Exit to City Main");
+		Run("wait 6");
+		Assert.Equal("City Main", ActiveScene);
+		ClickWorld(new Vector3(-100, -40, 0));
+		Run("wait 6");
+		Assert.True(Vector2.Distance(Player.Eughh.transform.position, Player.Dropsy.transform.position) < 60, "Eughh at " + Player.Eughh.transform.position);
 		AssertNoErrors();
 	}
 }
