@@ -68,6 +68,7 @@ public class Settings {
 		// ScreenSize updates only after the change completes, so a second call before then still
 		// sees the old size.
 		ScreenSize = size;
+		Storage.SaveSettings();
 	}
 
 	public enum ScreenSizes { Small, Medium, Full }

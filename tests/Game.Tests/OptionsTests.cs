@@ -92,6 +92,11 @@ public class OptionsTests : GameTest
 		ClickUI("Smallscreen");
 		Run("wait 0.1");
 		Assert.Equal((640, 360, false), (Screen.width, Screen.height, Screen.fullScreen));
+
+		Restart();
+		Load("Splash");
+		Run("wait 0.1");
+		Assert.Equal((640, 360, false), (Screen.width, Screen.height, Screen.fullScreen));
 		AssertNoErrors();
 	}
 }
