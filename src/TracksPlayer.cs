@@ -4,8 +4,9 @@ using UnityEngine;
 /// Plays a looping playlist on one AudioSource, for MusicPlayer's music and ambience channels.
 /// Update, called every frame, starts the next track whenever the source has gone quiet, so the
 /// list plays round and round until the tracks are cleared. A clip given to Play interrupts the
-/// list; when it ends the list carries on. ShouldFadeOut fades the source out over about a second
-/// and holds it silent while it stays set.
+/// list; when it ends the list carries on, and a looping one plays again whenever the source has
+/// gone quiet (the music turned off and on) until Stop, SetTracks or another Play. ShouldFadeOut
+/// fades the source out over about a second and holds it silent while it stays set.
 /// </summary>
 public class TracksPlayer
 {
@@ -41,6 +42,11 @@ public class TracksPlayer
     /// True while the source holds a track of the playlist rather than a clip given to Play.
     /// </summary>
     private bool playingList;
+
+    /// <summary>
+    /// The looping clip given to Play, started again by Update in place of the list.
+    /// </summary>
+    private AudioClip looped;
 
     public TracksPlayer(AudioSource source)
     {
@@ -84,6 +90,7 @@ public class TracksPlayer
         source.loop = loop;
         source.Play();
         playingList = false;
+        looped = loop ? clip : null;
     }
 
     /// <summary>
@@ -94,6 +101,7 @@ public class TracksPlayer
     {
         source.Stop();
         playingList = false;
+        looped = null;
     }
 
     public void Update()
@@ -113,6 +121,10 @@ public class TracksPlayer
 
         source.volume = 1;
 
+        if (shouldPlay && !source.isPlaying && looped != null)
+        {
+            Play(looped, true);
+        }
         if (!shouldPlay || source.isPlaying || tracks == null || tracks.Length == 0)
         {
             return;

@@ -97,6 +97,15 @@ public class MusicTests : GameTest
 		Assert.Equal("Audio/Music/Cassettes/Cassette 3", MusicSource.clip.name);
 		Assert.True(MusicSource.isPlaying);
 
+		Run("press Start", "release Start");
+		ClickUI("Toggle Music");
+		Run("wait 1");
+		Assert.False(MusicSource.isPlaying);
+		ClickUI("Toggle Music");
+		Run("wait 1", "press Start", "release Start");
+		Assert.Equal("Audio/Music/Cassettes/Cassette 3", MusicSource.clip.name);
+		Assert.True(MusicSource.isPlaying);
+
 		ClickWorld("Eject Button");
 		Run("wait 1");
 
