@@ -439,7 +439,7 @@ namespace Example
 				"Hug Success Side", "Hug Success Low", "Hug Servant", "Hug Fishies", "Hug SpaceMom", "Hug Squirrel", "Hug Stumble",
 				"Mask Hug Low", "Shake Hand Low", "Wake Up", "Stunned", "Tackled", "Zap", "Call Alien", "Vampire", "Dance", "Sad Sigh",
 				"Show Drawing", "Sing", "Sit Down", "Worried", "Crouch", "Fishing", "Potty Start", "Potty End",
-				"Train Eughh", "Train Mousy", "Train Birdy", "Train Final"));
+				"Train Eughh", "Train Mousy", "Train Birdy", "Train Final", "Shot"));
 			sprite.AddComponent<DayNightTint>();
 			return dropsy;
 		}
@@ -486,6 +486,7 @@ namespace Example
 			{ "Hug Mousy", 18 },
 			{ "Hug Birdy", 18 },
 			{ "Hug Stumble", 22 }, // keyframe 19 (BehaviourChickenman)
+			{ "Shot", 24 },        // keyframe 21 (BehaviourAntFinal)
 			{ "Bark", 16 },        // barks on frames 4, 10 and 13 (Eughh)
 		};
 

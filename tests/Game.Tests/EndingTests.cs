@@ -54,6 +54,28 @@ public class EndingTests : GameTest
 		AssertNoErrors();
 	}
 
+	[Fact]
+	public void HuggingTheFinalAntGetsTheHeroShotThenTheStarshipScene()
+	{
+		LoadRoom("Homeworld", () =>
+		{
+			var ant = Thing("Ant", -60, 0, 30, 60);
+			ant.AddComponent<AnimationManager>();
+			Example.Assets.Animated(ant, Example.Assets.Strip("Idle", 4), Example.Assets.Strip("Raise Gun", 6, 0),
+				Example.Assets.Strip("Shoot", 6, 0), Example.Assets.Strip("Wind", 6, 0));
+			ant.AddComponent<BehaviourAntFinal>();
+			WalkedTo(ant, 30, -20);
+			Example.Assets.Make("Starship", null, 0, 300);
+			Example.Assets.Make("Camera Point");
+		});
+		Run("press Left Button", "release Left Button");
+		ClickWorld("Ant");
+		WaitFor(() => Log.ToString().Contains("sound: Audio/Sounds/new sounds/gunshot"));
+		WaitFor(() => Log.ToString().Contains("sound: Audio/Sounds/new sounds/misc new sounds/dad-fall"), 5);
+		WaitFor(() => ActiveScene == "Starship", 40);
+		AssertNoErrors();
+	}
+
 	/// <summary>
 	/// Takes the item out of the inventory as a player does and clicks it on the hero.
 	/// </summary>
