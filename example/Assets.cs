@@ -159,12 +159,13 @@ namespace Example
 		/// <summary>
 		/// Every name the game's code adds to, removes from or checks in the inventory, including the
 		/// cursor actions it compares with item names; "Cassette 1" to "Cassette 14" because the
-		/// tapeworm achievement counts 14 cassettes and the record clerk names "Cassette 1".
+		/// tapeworm achievement counts 14 cassettes and the record clerk names "Cassette 1"; "Coin" because
+		/// the karaoke machine and the coin takers take any item whose name contains it.
 		/// </summary>
 		public static readonly string[] InventoryItems =
 		{
 			"Acoustic Guitar", "Alien Call", "Animal Bone", "Bird Mask", "Birdy Costume", "Birdy's Mom",
-			"Birthday Drawing", "Business Card", "Crab Baby", "Crab Food", "Crystals", "Dialing Wand",
+			"Birthday Drawing", "Business Card", "Coin", "Crab Baby", "Crab Food", "Crystals", "Dialing Wand",
 			"Dirty Sock", "Dreamcatcher", "Ear Protectors", "Eughh Costume", "Fishing Rod", "Flower",
 			"Flower with Soil", "Garlic", "Gate Key", "Glove", "ID Card", "Live Fish",
 			"Mic with Three Prong Cord", "Mine Crank 1", "Mine Crank 2", "Mine Crank Broken", "Miracle Cake",

@@ -17,10 +17,6 @@ public class StoryTests : GameTest
 			Example.Assets.Make("Give Alien Call", dude, 0, 40).AddComponent<Phrase>();
 			Example.Assets.Make("AlienDudeHugPoint", null, -30, -20);
 		});
-		// No item name in the code holds "Coin" (scene data names the coins): the slot is made here.
-		var coin = Example.Assets.Make("Coin", GameObject.Find("Item Container"), -1000, -1000);
-		coin.AddComponent<BoxCollider2D>().size = new Vector2(28, 28);
-		coin.AddComponent<InventoryItem>();
 		Inventory.Add("Coin", false);
 
 		PickItem("Coin");
