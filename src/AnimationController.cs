@@ -159,6 +159,7 @@ public class AnimationController : MonoBehaviour
             // rounded position.
             if(wasjerk)
                 transform.localPosition = local;
+            wasjerk = false;
         }
     }
 
@@ -188,12 +189,12 @@ public class AnimationController : MonoBehaviour
             }
             else if (finished != null)
             {
-                // Load in the finish function
-                finished();
-                // The key frame is cleared after the finish callback, so a keyframe set by a Play
-                // call made inside that callback is wiped as well.
+                // The key frame is cleared before the finish callback, so a keyframe set by a Play
+                // call made inside that callback is kept.
                 keyframe = -1;
                 keyaction = null;
+                // Load in the finish function
+                finished();
             }
         }
 
@@ -235,9 +236,10 @@ public class AnimationController : MonoBehaviour
     {
         this.Library = library;
         currentStrip = this.Get(CurrentName);
-        // Throws if stripIndex is outside the new strip's cels, for example on a missing strip
-        // with no cels.
-        spriteRenderer.sprite = currentStrip.Cels[stripIndex];
+        // Keeps the sprite when stripIndex is outside the new strip's cels, for example after a
+        // finished strip or on a missing strip with no cels.
+        if (stripIndex >= 0 && stripIndex < currentStrip.Cels.Length)
+            spriteRenderer.sprite = currentStrip.Cels[stripIndex];
     }
 
     /// <summary>

@@ -38,7 +38,8 @@ public class AnimationManager : MonoBehaviour
 
     void Awake()
     {
-        controller = controller ?? gameObject.GetComponent<AnimationController>() ?? gameObject.GetComponentInChildren<AnimationController>();
+        // GetComponentInChildren looks at this object first, then its children.
+        if (controller == null) controller = gameObject.GetComponentInChildren<AnimationController>();
         walker = walker ?? gameObject.GetComponent<Walker>();
     }
 
@@ -186,18 +187,18 @@ public class AnimationManager : MonoBehaviour
         // strips exist or flipping is disabled.
         controller.flipped = walker.IsFacingLeft && !distinctSides && !dontFlip;
 
-        // With Axial, diagonals collapse to the nearest axis art; for example, UpRight uses
-        // "Right" and DownLeft uses "Down".
+        // With Axial, diagonals collapse to the nearest axis art; for example, UpRight uses the
+        // side art and DownLeft uses "Down".
         var dirname =
             animationDirections == DirectionalAnimationType.Octodirectional ||
             animationDirections == DirectionalAnimationType.Axial ?
               //     0              45         90     135       180       225        270       315
                   (walker.direction == Directions.Up ? "Up" :
-                   walker.direction == Directions.UpRight ? (!walker.eightDir ? "Right" : distinctSides ? "UpRight" : "UpSide") :
+                   walker.direction == Directions.UpRight ? (!walker.eightDir ? (distinctSides ? "Right" : "Side") : distinctSides ? "UpRight" : "UpSide") :
                    walker.direction == Directions.Right ? (distinctSides ? "Right" : "Side") :
                    walker.direction == Directions.DownRight ? (!walker.eightDir ? "Down" : distinctSides ? "DownRight" : "DownSide") :
                    walker.direction == Directions.Down ? "Down" :
-                   walker.direction == Directions.UpLeft ? (!walker.eightDir ? "Left" : distinctSides ? "UpLeft" : "UpSide") :
+                   walker.direction == Directions.UpLeft ? (!walker.eightDir ? (distinctSides ? "Left" : "Side") : distinctSides ? "UpLeft" : "UpSide") :
                    walker.direction == Directions.Left ? (distinctSides ? "Left" : "Side") :
                    walker.direction == Directions.DownLeft ? (!walker.eightDir ? "Down" : distinctSides ? "DownLeft" : "DownSide") :
                    "")

@@ -94,7 +94,7 @@ public partial class Atom
 		}
 		// An entry matches by its name, or by its string value, so a bare item like "flag" in a
 		// list counts.
-		return AsList.Any((Atom a) => a.name == name || (string)a.value == name);
+		return AsList.Any((Atom a) => a.name == name || a.value as string == name);
 	}
 
 	public bool HasValue(string name)
@@ -181,7 +181,7 @@ public partial class Atom
 				{
 					int nextLine = text.IndexOf('\n', i + 1);
 					int nextBracket = text.IndexOf('[', i + 1);
-					if (nextBracket < 0 || nextLine < nextBracket)
+					if (nextBracket < 0 || (nextLine >= 0 && nextLine < nextBracket))
 					{
 						atom.value = buffer.Trim();
 						list.Add(atom);
@@ -341,9 +341,9 @@ public partial class Atom
 		float fromInt = ((self.value is int) ? ((float)(int)self) : 0f);
 		float fromFloat = ((self.value is float) ? ((float)(float)self) : 0f);
 		float fromDouble = ((self.value is double) ? ((float)(double)self) : 0f);
-		List<int> ints = ((self.value is List<int>) ? ((List<int>)self) : null);
-		List<float> floats = ((self.value is List<float>) ? ((List<float>)self) : null);
-		List<double> doubles = ((self.value is List<double>) ? ((List<double>)self) : null);
+		List<int> ints = ((self.value is List<int>) ? ((List<int>)self.value) : null);
+		List<float> floats = ((self.value is List<float>) ? ((List<float>)self.value) : null);
+		List<double> doubles = ((self.value is List<double>) ? ((List<double>)self.value) : null);
 		if (self != null)
 		{
 			if (!(self.value is int) && !(self.value is float) && !(self.value is double))
@@ -358,7 +358,7 @@ public partial class Atom
 						}
 						if (doubles.Count < 2)
 						{
-							if (ints.Count < 1)
+							if (doubles.Count < 1)
 							{
 								return Vector2.zero;
 							}
@@ -368,7 +368,7 @@ public partial class Atom
 					}
 					if (floats.Count < 2)
 					{
-						if (ints.Count < 1)
+						if (floats.Count < 1)
 						{
 							return Vector2.zero;
 						}
@@ -410,9 +410,9 @@ public partial class Atom
 		float fromInt = ((self.value is int) ? ((float)(int)self) : 0f);
 		float fromFloat = ((self.value is float) ? ((float)(float)self) : 0f);
 		float fromDouble = ((self.value is double) ? ((float)(double)self) : 0f);
-		List<int> ints = ((self.value is List<int>) ? ((List<int>)self) : null);
-		List<float> floats = ((self.value is List<float>) ? ((List<float>)self) : null);
-		List<double> doubles = ((self.value is List<double>) ? ((List<double>)self) : null);
+		List<int> ints = ((self.value is List<int>) ? ((List<int>)self.value) : null);
+		List<float> floats = ((self.value is List<float>) ? ((List<float>)self.value) : null);
+		List<double> doubles = ((self.value is List<double>) ? ((List<double>)self.value) : null);
 		if (self != null)
 		{
 			if (!(self.value is int) && !(self.value is float) && !(self.value is double))
@@ -429,7 +429,7 @@ public partial class Atom
 						{
 							if (doubles.Count < 2)
 							{
-								if (ints.Count < 1)
+								if (doubles.Count < 1)
 								{
 									return Vector3.zero;
 								}
@@ -443,7 +443,7 @@ public partial class Atom
 					{
 						if (floats.Count < 2)
 						{
-							if (ints.Count < 1)
+							if (floats.Count < 1)
 							{
 								return Vector3.zero;
 							}
@@ -611,8 +611,8 @@ public partial class Atom
 
 	public object CastTo<T>()
 	{
-		// Primitive targets go through the implicit operators so parsed strings convert. Other
-		// types are unboxed directly.
+		// Primitive targets go through the implicit operators so parsed strings convert. An Atom
+		// target gets the item itself; other types are unboxed directly.
 		Type type = typeof(T);
 		if (type == typeof(bool))
 		{
@@ -633,6 +633,10 @@ public partial class Atom
 		if (type == typeof(string))
 		{
 			return (string)this;
+		}
+		if (type == typeof(Atom))
+		{
+			return this;
 		}
 		return (T)value;
 	}
@@ -657,8 +661,8 @@ public partial class Atom
 
 	public string AsString()
 	{
-		// Depth -1 writes the root list without brackets or indent and trims the final newline. A
-		// root [a="1"] gives "a:1".
+		// Depth -1 writes the root list without brackets or indent and trims its final newline. A
+		// root [a="1"] gives "a:1", and a root "abc" gives "abc".
 		return AsNestedString(-1);
 	}
 
@@ -690,7 +694,7 @@ public partial class Atom
 		{
 			return text + "\n";
 		}
-		if (text.Length == 0)
+		if (text.Length == 0 || !isList)
 		{
 			return text;
 		}

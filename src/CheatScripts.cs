@@ -75,7 +75,8 @@ public class GameFlagEnableLink : MonoBehaviour {
 		bool flag = Flags.Get(flagName);
 		if (target != null) {
 			bool isEnabled = enabledIfFlagIsOff ? !flag : flag;
-            if (target != null && shouldDisable) {
+            // Its own object is only hidden: disabled, it would run no Update to enable it again.
+            if (target != gameObject && shouldDisable) {
                 target.SetActive(isEnabled);
             }
             if (shouldHide) {

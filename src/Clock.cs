@@ -135,7 +135,9 @@ public class Clock : MonoBehaviour {
   }
 
   public static void SkipBackwardTo (TimeOfDay time) {
-    while (CurrentTime != time) TotalHours -= 1;
+    if (time == TimeOfDay.None) return;
+    // Stops at hour zero, as hours before the first day have no time of day.
+    while (CurrentTime != time && TotalHours > 0) TotalHours -= 1;
   }
 
   public static void AddHours (int amount) { TotalHours += amount; }

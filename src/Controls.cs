@@ -71,10 +71,11 @@ public class Controls : MonoBehaviour
         else if (MouseHasMoved)
             LastInputWasTouch = true;
 
-        // A moved mouse sets the cursor directly and skips stick inertia for that frame.
+        // A moved mouse sets the cursor directly and skips stick inertia for that frame; with
+        // neither the stick nor its inertia moving, the cursor is left where the mouse put it.
         if (MouseHasMoved)
             AssignCursorPositionFromMouse();
-        else
+        else if (CursorStickHasMoved || cursorVelocity != Vector2.zero)
             UpdateCursorStickInertia();
 
         UpdateButtonsStandard();
@@ -149,13 +150,12 @@ public class Controls : MonoBehaviour
     private void UpdateCursorStickInertia()
     {
         var newCursorVelocity = ApplyCurveTo(CursorStick);
-        // cursorVelocity is smoothed toward the curved stick here, but the position update below
-        // uses the unsmoothed value.
+        // cursorVelocity is smoothed toward the curved stick, and the position follows it.
         cursorVelocity.x = Util.Step(cursorVelocity.x, newCursorVelocity.x, Time.deltaTime * cursorInertia);
         cursorVelocity.y = Util.Step(cursorVelocity.y, newCursorVelocity.y, Time.deltaTime * cursorInertia);
         speed = (newCursorVelocity.magnitude < 0.9f) ? Util.Step(speed, minSpeed, Time.deltaTime * speedDecel) : Util.Step(speed, maxSpeed, Time.deltaTime * speedAccel);
         // The y axis is flipped before adding to the cursor position.
-        CursorPosition += newCursorVelocity * Time.deltaTime * speed * new Vector2(1, -1);
+        CursorPosition += cursorVelocity * Time.deltaTime * speed * new Vector2(1, -1);
         ClampCursorToScreenBounds();
         if (newCursorVelocity.magnitude > 0)
             LastInputWasTouch = false;

@@ -70,8 +70,8 @@ public class Dialogue : MonoBehaviour, IHandleEvents
         if(dialoguePoint == null)
         {
             dialoguePoint = new GameObject("DialoguePoint").transform;
-            dialoguePoint.localPosition = Vector3.zero;
             dialoguePoint.parent = transform;
+            dialoguePoint.localPosition = Vector3.zero;
         }
 
         // Turn off its rendering, since it's just a marker
@@ -190,8 +190,9 @@ public class Dialogue : MonoBehaviour, IHandleEvents
         float size = 0;
         foreach (var icon in iconSprites)
         {
-            // Treats 64-wide cels as 48 wide, so they pack closer together; Cel is null for an
-            // icon without cels and would throw here.
+            // Treats 64-wide cels as 48 wide, so they pack closer together; an icon without cels
+            // has no Cel and takes no room.
+            if (icon.Cel == null) continue;
             size += icon.Cel.rect.width == 64 ? 48 : icon.Cel.rect.width;
         }
 
@@ -201,6 +202,7 @@ public class Dialogue : MonoBehaviour, IHandleEvents
 
         foreach (var icon in iconSprites)
         {
+            if (icon.Cel == null) continue;
             var rect = icon.Cel.rect;
             var iconwidth = rect.width == 64 ? 48 : rect.width;
             cursor.x += iconwidth / 2;

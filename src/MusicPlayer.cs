@@ -13,15 +13,18 @@ public class MusicPlayer : MonoBehaviour {
 	
 	public static bool FadeOut;
 
+	static MusicPlayer first;
+
 	/// <summary>
-	/// Looked up by search on every access, so each static call scans the scene.
+	/// The first player that woke; until then, looked up by search on every access.
 	/// </summary>
-	static MusicPlayer inst { get { return FindObjectOfType<MusicPlayer>(); } }
+	static MusicPlayer inst { get { return first != null ? first : FindObjectOfType<MusicPlayer>(); } }
 
 	void Awake () {
 		// A later copy arriving with a new scene destroys itself, keeping the first instance and
 		// its playback.
 		if(inst != null && inst != this) { Destroy(gameObject); return; }
+		first = this;
 		
 		DontDestroyOnLoad(gameObject);
 		

@@ -73,11 +73,11 @@ public class SceneBridge : MonoBehaviour, IHandleEvents
 
     if (!String.IsNullOrEmpty(onEvent))
     {
-      // A hook that returns true cancels the exit.
-      if (ExitHook != null && ExitHook()) return EventResponse.Handled;
-      Storage.Autosave();
       if (type == onEvent && withAction == action)
       {
+        // A hook that returns true cancels the exit.
+        if (ExitHook != null && ExitHook()) return EventResponse.Handled;
+        Storage.Autosave();
         Player.Current.walker.WalkTo(walkoff.transform.position, Directions.None, ChangeToTargetScene);
       }
     }

@@ -115,6 +115,8 @@ public class Walker : MonoBehaviour {
     if (manager != null) manager.StopCustom();
     State = States.Walking;
     targetDirection = facing;
+    // Drops what is left of an earlier Follow path.
+    path = null;
     SetDestination(new Vector2(x, y));
     // Replaces, not adds to, any earlier arrival callback.
     this.arrived = null;
@@ -133,8 +135,10 @@ public class Walker : MonoBehaviour {
   }
 
   void SetDestination (Vector2 dest) {
-    // A target under 1 unit away skips pathing and goes straight to turning toward the facing.
+    // A target under 1 unit away skips pathing and goes on to the next waypoint, or else straight
+    // to turning toward the facing.
     if (Vector2.Distance(new Vector2(transform.position.x, transform.position.y), dest) < 1) {
+      if (path != null && path.Count > 0) { SetDestination(path.Dequeue()); return; }
       State = States.Turning;
       return;
     }

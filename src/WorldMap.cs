@@ -81,13 +81,13 @@ public class WorldMap : MonoBehaviour, IClickable
             justOpened = false;
             pinCursor = Cursor.worldPosition;
             pinWorld = transform.position;
+            prevCursor = Cursor.worldPosition;
         }
         else if (Controls.ActionButton.IsHeld)
         {
             var offset = Cursor.worldPosition - pinCursor;
             transform.position = pinWorld + offset;
-            // Keeps the last drag step as velocity so scrolling can coast after release, but
-            // prevCursor is not reset on press, so the first held frame can see a large jump.
+            // Keeps the last drag step as velocity so scrolling can coast after release.
             velocity = Cursor.worldPosition - prevCursor;
             prevCursor = Cursor.worldPosition;
         }

@@ -93,4 +93,26 @@ public class DialogueTests : GameTest
 		Assert.True(phrases[1].IsPlaying);
 		AssertNoErrors();
 	}
+
+	/// <summary>
+	/// A Dialogue on an object without a "DialoguePoint" shows its icons at the object; an icon
+	/// loop without cels takes no room.
+	/// </summary>
+	[Fact]
+	public void AClickedSignShowsItsIconsAtItselfWithoutADialoguePoint()
+	{
+		Dialogue dialogue = null;
+		LoadRoom("Town", () =>
+		{
+			var sign = Thing("Sign", -60, 20);
+			WalkedTo(sign, 0, -40);
+			dialogue = sign.AddComponent<Dialogue>();
+			dialogue.iconSprites = new[] { new SpriteLoop { cels = new Sprite[0] }, new SpriteLoop { cels = new[] { Example.Assets.Cel() } } };
+		});
+		ClickWorld("Sign");
+		WaitFor(() => dialogue.IsPlaying);
+
+		Assert.Equal(-60, GameObject.Find("Sign/DialoguePoint").transform.position.x);
+		AssertNoErrors();
+	}
 }

@@ -17,6 +17,48 @@ public class InteractTests : GameTest
 		Assert.True(Player.Dropsy.controller.flipped);
 		Assert.Contains("sound: Audio/Sounds/UISounds/cursor-puff", Log.ToString());
 		Assert.Contains("dropsy-walk-normal", Log.ToString());
+
+		// Once he stands, his sprite keeps an offset that a script gives it.
+		var sprite = Player.Dropsy.controller.transform;
+		sprite.localPosition = new Vector3(0, 6, 0);
+		Run("wait 0.1");
+		Assert.Equal(6, sprite.localPosition.y);
+		AssertNoErrors();
+	}
+
+	/// <summary>
+	/// A path walks every waypoint, also past one the walker stands on, and a WalkTo given on the
+	/// way drops the rest of the path.
+	/// </summary>
+	[Fact]
+	public void AFollowedPathWalksEveryWaypointAndAWalkToDropsTheRest()
+	{
+		Room();
+		var walker = Player.Dropsy.walker;
+		walker.Follow(new[] { new Vector2(120, -40), new Vector2(40, -40), new Vector2(40, -70) });
+		WaitFor(walker.IsStopped);
+		AssertHeroAt(40, -70);
+
+		walker.Follow(new[] { new Vector2(-40, -70), new Vector2(-80, -20) });
+		var arrived = false;
+		walker.WalkTo(new Vector3(40, -20, 0), Directions.None, () => arrived = true);
+		WaitFor(() => arrived);
+		Run("wait 1");
+		AssertHeroAt(40, -20);
+		AssertNoErrors();
+	}
+
+	/// <summary>
+	/// A strip played from another's finish callback keeps its key frame action.
+	/// </summary>
+	[Fact]
+	public void AStripChainedFromAFinishCallbackFiresItsKeyFrame()
+	{
+		Room();
+		var manager = Player.Dropsy.manager;
+		var fired = false;
+		manager.PlayCustom("Shrug", () => manager.PlayCustom("No", null, 1, () => fired = true));
+		WaitFor(() => fired, 5);
 		AssertNoErrors();
 	}
 
@@ -108,6 +150,27 @@ public class InteractTests : GameTest
 		Assert.False(CloseupWindow.IsOpen);
 		Assert.False(GameObject.Find("Poster").transform.Find("Closeup").gameObject.activeSelf);
 		AssertHeroAt(120, -40);
+		AssertNoErrors();
+	}
+
+	/// <summary>
+	/// An object linked to a flag on itself hides while the flag is off and shows once it is on.
+	/// </summary>
+	[Fact]
+	public void AnObjectLinkedToAFlagShowsAgainWhenTheFlagTurnsOn()
+	{
+		GameObject lamp = null;
+		Room(() =>
+		{
+			lamp = Example.Assets.Make("Lamp", null, -60, 0);
+			lamp.AddComponent<SpriteRenderer>();
+			lamp.AddComponent<GameFlagEnableLink>().flagName = "Lamp Lit";
+		});
+		Assert.False(lamp.GetComponent<SpriteRenderer>().enabled);
+
+		Flags.Set("Lamp Lit", true);
+		Run("wait 0.1");
+		Assert.True(lamp.activeSelf && lamp.GetComponent<SpriteRenderer>().enabled);
 		AssertNoErrors();
 	}
 

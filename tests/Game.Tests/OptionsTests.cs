@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Example;
@@ -68,6 +69,21 @@ public class OptionsTests : GameTest
 		Assert.True(GameState.Flags["Test Flag"]);
 		Assert.Equal(new[] { "Sock" }, Inventory.Contents);
 		AssertNoErrors();
+	}
+
+	/// <summary>
+	/// The save format's atoms: a name is found past a nested list, a parsed list converts to a
+	/// dictionary of its entries, and number lists convert to vectors.
+	/// </summary>
+	[Fact]
+	public void SaveAtomsFindNamesPastNestedListsAndConvertLists()
+	{
+		var atom = Atom.Parse("Scenes: [Dropsy: Trailer]\nTest Flag");
+		Assert.True(atom.Has("Test Flag"));
+		Dictionary<string, Atom> entries = atom;
+		Assert.Equal("Trailer", (string)entries["Scenes"]["Dropsy"]);
+		Assert.Equal(new Vector2(4, 7), (Vector2)new Atom { value = new List<int> { 4, 7 } });
+		Assert.Equal(new Vector3(1, 2, 3), (Vector3)new Atom { value = new List<float> { 1, 2, 3 } });
 	}
 
 	[Fact]

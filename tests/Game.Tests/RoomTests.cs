@@ -33,6 +33,31 @@ public class RoomTests : GameTest
 		AssertNoErrors();
 	}
 
+	/// <summary>
+	/// A bridge that leaves on one event and action runs its exit hook for that pair alone.
+	/// </summary>
+	[Fact]
+	public void ABridgeOnAnEventLeavesOnlyOnThatEventAndAction()
+	{
+		var hooked = 0;
+		LoadRoom("City Main", () =>
+		{
+			var bridge = Example.Assets.Bridge("City Park", -140, -40);
+			bridge.onEvent = "Arrive";
+			bridge.withAction = "Key";
+			bridge.ExitHook = () => { hooked++; return false; };
+		});
+		ClickWorld("Exit to City Park");
+		Run("wait 4");
+		Assert.Equal(0, hooked);
+
+		Clickable.FireEventOn(GameObject.Find("Exit to City Park"), "Arrive", "Key");
+		Run("wait 6");
+		Assert.Equal(1, hooked);
+		Assert.Equal("City Park", ActiveScene);
+		AssertNoErrors();
+	}
+
 	void AssertAtWalkToPoint(string bridge)
 	{
 		var point = GameObject.Find(bridge).transform.Find("WalkToPoint").position;

@@ -127,6 +127,11 @@ public class SleepTests : GameTest
 		Run("wait 4");
 		Assert.True(ClockY > 87, "and closes after 5 s");
 		Assert.Equal(TimeOfDay.Dusk, Clock.CurrentTime);
+
+		// Skipping back to no time of day leaves the hour as it is.
+		Clock.SkipBackwardTo(TimeOfDay.None);
+		Run("wait 0.1");
+		Assert.Equal(18, Clock.TotalHours);
 		AssertNoErrors();
 	}
 }
