@@ -59,9 +59,9 @@ public class Bed : MonoBehaviour, IHandleEvents
     {
         wakeupAt = until;
 
-        // A dream needs more than 24 game hours since the last one, and never follows a sleep that
+        // A dream needs at least 24 game hours since the last one, and never follows a sleep that
         // was itself a dream.
-        if(Clock.TotalHours - lastDreamHour > 24 && !dreamedLastSleep && CanDreamHere)
+        if(Clock.TotalHours - lastDreamHour >= 24 && !dreamedLastSleep && CanDreamHere)
         {
             Dream();
             return;

@@ -35,13 +35,14 @@ public class BehaviourAntPenthouse : MonoBehaviour
             this.JobOffer();
             return;
         }
-        // After the job is taken, the trigger zone shrinks to 50 units. Nothing here latches the
-        // repeat line, so it relies on Director.BlockControl staying true while the enqueued
-        // script runs.
-        if (!Director.BlockControl && Player.Current.transform.position.x < base.transform.position.x + 50f)
+        // After the job is taken, the trigger zone shrinks to 50 units. The reminder plays only on
+        // entering it, so a script that leaves the player inside does not queue it again.
+        bool inZone = Player.Current.transform.position.x < base.transform.position.x + 50f;
+        if (!Director.BlockControl && inZone && !this.wasInZone)
         {
             this.Talk();
         }
+        this.wasInZone = inZone;
     }
 
     /// <summary>
@@ -219,4 +220,6 @@ public class BehaviourAntPenthouse : MonoBehaviour
     private Transform ant;
 
     private Transform antSit;
+
+    private bool wasInZone;
 }

@@ -58,7 +58,9 @@ public class BehaviourFishies: MonoBehaviour, IHandleEvents
             1f,
 			ScriptEvent.Do( () => { //start talk animation
 				fishtwo.GetComponent<SpriteRenderer>().enabled = true;
-                
+                // Set as the second fish appears, so Update keeps it shown and a click after this
+                // plays "Like Clown".
+                Flags.HuggedFishies = true;
 				fishtwo.GetComponent<AnimationController>().Play("Talk");
 				Dialogue2.Play("Like Clown",gameObject);
             }),
@@ -67,8 +69,6 @@ public class BehaviourFishies: MonoBehaviour, IHandleEvents
                 fishtwo.GetComponent<AnimationController>().Play("Idle Mask");
 				manager.PlayCustom("Idle Mask");
 				Player.Dropsy.manager.PlayCustom("Hug Fishies");
-                // Set during the hug step, so a click after this plays "Like Clown".
-                Flags.HuggedFishies = true;
             }),
 			2.0,
 			ScriptEvent.Do( () => { //end animation, play normal animation

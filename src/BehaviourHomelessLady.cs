@@ -44,8 +44,8 @@ public class BehaviourHomelessLady : MonoBehaviour, IHandleEvents
   private void Update()
   {
     // Waits while a script holds control, so the hole and bed only appear after the eating
-    // sequence has finished.
-    if (Director.BlockControl)
+    // sequence has finished; does nothing once Start has removed her.
+    if (Director.BlockControl || Flags.PreacherHasChanged)
       return;
     // The mouse hole and bed become usable, and the blocker goes away, only after she has eaten.
     this.mouseHole.SetActive(Flags.HomelessLadyHasEaten);

@@ -98,13 +98,14 @@ public class BehaviourJunkyardCrane : MonoBehaviour {
 				if (!Flags.CraneTubHasFallen) canKnockTub = true;
 			}
 
-			if (transform.position.x > -110 && Flags.CraneControlsLeft)
+			// Held against the tub at x 48 with junk, the crane stays put, so the bump sounds once.
+			if (transform.position.x > -110 && Flags.CraneControlsLeft && !(transform.position.x == 48 && Flags.CraneIsCarryingJunk && !Flags.CraneTubHasFallen))
 			{
 				moving = true;
 				transform.position = new Vector3 (transform.position.x-Time.deltaTime*movespeed, transform.position.y, transform.position.z);
 				// Moving left with junk, the crane stops at x 48 against the tub; if armed, the
 				// tub only teeters and the crane is sent back right.
-				if (transform.position.x < 48 && transform.position.x > 24 && Flags.CraneIsCarryingJunk && !Flags.CraneTubHasFallen)
+				if (transform.position.x <= 48 && transform.position.x > 24 && Flags.CraneIsCarryingJunk && !Flags.CraneTubHasFallen)
 				{
 					Director.Enqueue (SoundPlayer.ScriptPlay ("Audio/Sounds/new sounds/junkyard sounds/junkyard-tub-hit-bump-knock"));
 					transform.position = new Vector3(48,transform.position.y,transform.position.z);

@@ -53,12 +53,12 @@ public class BehaviourLabScene : MonoBehaviour
         }
         ball1.SkipToLastFrame();
         ball2.SkipToLastFrame();
-        
+        wasMartini = Flags.LabRobotsMartiniMode;
     }
 
     /// <summary>
-    /// Starts false, so if the room loads already in martini mode the first Update also plays the
-    /// descent, the music and the camera visit to the guard.
+    /// Seeded from the flag in Start, so only a change after load plays the descent, the music and
+    /// the camera visit to the guard.
     /// </summary>
     private bool wasMartini;
     private bool once = false;

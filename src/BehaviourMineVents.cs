@@ -39,6 +39,7 @@ public class BehaviourMineVents : MonoBehaviour
 	void Start()
 	{
 		UpdateVentState(true);
+		UpdateDoorState(true);
 	}
 
 	void Update()

@@ -59,7 +59,7 @@ public class BehaviourPlaygroundGirl : MonoBehaviour, IHandleEvents
     else if (Flags.FlowerHasBeenDug && !Flags.FlowerHasBeenPlanted)
       Director.Enqueue(Player.Eughh.manager.ScriptedPlayCustom("Bark"), Dialogue2.ScriptPlay("Where Is My Flower?", this.gameObject));
     else
-      Director.Enqueue(Player.Eughh.manager.ScriptedPlayCustom("Bark"), Dialogue2.ScriptPlay("Where Is My Flower?", this.gameObject));
+      Director.Enqueue(Player.Eughh.manager.ScriptedPlayCustom("Bark"), Dialogue2.ScriptPlay("Dead Flower", this.gameObject));
   }
 
   public void CryAboutDigging()

@@ -227,7 +227,7 @@ public class BehaviourPreacher : MonoBehaviour, IHandleEvents {
             }),
             ScriptEvent.Do(() => {
                 GameObject.Find("Church Preacher Happy").GetComponent<SpriteRenderer>().enabled = true;
-                manager.FaceLeft();
+                GameObject.Find("Church Preacher Happy").GetComponent<AnimationController>().FaceLeft();
                 Player.Dropsy.transform.position = new Vector3(93f, -70f, 0f);
                 Player.Dropsy.walker.TurnTo(Directions.DownLeft);
             }),

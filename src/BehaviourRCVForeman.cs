@@ -24,8 +24,9 @@ public class BehaviourRCVForeman : MonoBehaviour, IHandleEvents {
         walker.TurnTo(Directions.Left);
 
         // ForemanBoatTrip is set just before the boat scene; arriving at the cabin with it set
-        // plays the reunion once, since ReuniteBrothers clears it at once.
-        if (RoomProperties.CurrentSceneName == "Red Clay Island Cabin" && Flags.ForemanBoatTrip == true) { 
+        // plays the reunion once, since ReuniteBrothers clears it at once. Later visits find
+        // BrothersReunited set instead.
+        if (RoomProperties.CurrentSceneName == "Red Clay Island Cabin" && (Flags.ForemanBoatTrip == true || Flags.BrothersReunited)) { 
             if (Flags.BrothersReunited) {
                 // After the reunion he stays by the shaman and can no longer be clicked.
                 GetComponent<Clickable>().enabled = false;

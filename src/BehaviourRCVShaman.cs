@@ -317,8 +317,8 @@ public class BehaviourRCVShaman : MonoBehaviour, IHandleEvents
           ScriptEvent.Do(() => Inventory.Add("Mine Crank 2"))
         );
 
-        // Flags.RCBrothersReunited is set when this method runs, before the queued reunion plays
+        // Flags.BrothersReunited is set when this method runs, before the queued reunion plays
         // out.
-        Flags.RCBrothersReunited = true;
+        Flags.BrothersReunited = true;
     }
 }

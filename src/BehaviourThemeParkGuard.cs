@@ -32,10 +32,15 @@ public class BehaviourThemeParkGuard : MonoBehaviour, IHandleEvents
 			{
 				Hug();
 			}
+			else if (!Flags.DropsyHasShownID)
+			{
+				// Until the ID is shown, any item other than the ID card or a hug counts as getting
+				// too close.
+				Halt(tooClose: true);
+			}
 			else
 			{
-				// Any item other than the ID card or a hug counts as getting too close.
-				Halt(tooClose: true);
+				return EventResponse.Unhandled;
 			}
 			return EventResponse.Handled;
 		}

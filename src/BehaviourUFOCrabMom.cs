@@ -262,12 +262,11 @@ public class BehaviourUFOCrabMom : MonoBehaviour, IHandleEvents {
 	}
 
 	void PlayWireCutscene() {
-		// State switches to Cutscene only when the queue reaches this step, so chase logic keeps
-		// running until then.
+		// State switches to Cutscene at once, so chase logic stops before the queue reaches
+		// this step and the cutscene is queued only once.
+		state = State.Cutscene;
 		Director.Enqueue(
 			ScriptEvent.Do(() => {
-				state = State.Cutscene;
-
 				Toolbar.SwitchControlTo(Player.Mousy);
 				Player.Mousy.walker.WalkTo(companionHideSpot.position, Directions.Right, null);
 			}),

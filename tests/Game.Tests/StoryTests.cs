@@ -187,4 +187,166 @@ public class StoryTests : GameTest
 		Assert.Contains("sound: Audio/Sounds/UISounds/incidental-puzzlesolve", Log.ToString());
 		AssertNoErrors();
 	}
+	/// <summary>
+	/// Once the job is taken, walking up to the seated ant plays the reminder once: the script
+	/// leaves the hero in the zone, and that does not start it again.
+	/// </summary>
+	[Fact]
+	public void TheAntRemindsOfTheJobOnceWhenTheHeroWalksUp()
+	{
+		Flags.DropsyHasTakenJob = true;
+		LoadRoom("Snack Cake Complex Penthouse", () =>
+		{
+			Example.Assets.Make("Ant").AddComponent<SpriteRenderer>();
+			Example.Assets.Make("Ant Sitting").AddComponent<SpriteRenderer>();
+			Example.Assets.Make("Penthouse").AddComponent<BehaviourAntPenthouse>();
+		});
+		ClickWorld(new Vector3(-60, -57, 0));
+		WaitFor(() => Director.BlockControl, 5);
+		WaitFor(() => !Director.BlockControl, 20);
+		Run("wait 0.5");
+		Assert.False(Director.BlockControl);
+		AssertNoErrors();
+	}
+
+	/// <summary>
+	/// Given the live fish, the fishies' second fish shows as it starts to talk, and stays shown.
+	/// </summary>
+	[Fact]
+	public void TheLiveFishBringsOutTheSecondFish()
+	{
+		LoadRoom("Beach Fishies", () =>
+		{
+			Example.Assets.Animated(Example.Assets.Make("Fish Two", null, -40, 0), Example.Assets.Strip("Idle", 4), Example.Assets.Strip("Talk", 4), Example.Assets.Strip("Idle Mask", 4));
+			var fishies = Thing("Fishies", -60, 0, 30, 60);
+			fishies.AddComponent<AnimationManager>();
+			Example.Assets.Animated(Example.Assets.Make("Sprite", fishies), Example.Assets.Strip("Idle", 4), Example.Assets.Strip("Idle Mask", 4));
+			fishies.AddComponent<BehaviourFishies>();
+			WalkedTo(fishies, 30, -20);
+		});
+		Inventory.Add("Live Fish", false);
+		PickItem("Live Fish");
+		ClickWorld("Fishies");
+		var two = GameObject.Find("Fish Two").GetComponent<AnimationController>();
+		WaitFor(() => two.Playing == "Talk");
+		Run("wait 0.1");
+		Assert.True(two.GetComponent<SpriteRenderer>().enabled);
+		AssertNoErrors();
+	}
+
+	/// <summary>
+	/// Sent back against the tub before it is armed again, the junk crane bumps it once.
+	/// </summary>
+	[Fact]
+	public void TheJunkCraneBumpsTheTubOnceWhenSentBackEarly()
+	{
+		LoadRoom("Junkyard", () =>
+		{
+			Example.Assets.Animated(Example.Assets.Make("Tub", null, 40, -20), Example.Assets.Strip("Idle", 1), Example.Assets.Strip("Teeter", 4, 0));
+			var controls = Example.Assets.Make("Control Overlay");
+			foreach (var name in new[] { "Left", "Right", "Down", "Up" }) Example.Assets.Make(name, controls);
+			Example.Assets.Make("Control Container");
+			var crane = Example.Assets.Make("Crane", null, 0, 60);
+			Example.Assets.Animated(Example.Assets.Make("Sprite", crane), Example.Assets.Strip("Grab", 4, 0), Example.Assets.Strip("Stop Right Junk", 2), Example.Assets.Strip("Stop Left Junk", 2));
+			crane.AddComponent<BehaviourJunkyardCrane>();
+		});
+		Flags.CraneControlsLeft = true;
+		WaitFor(() => !Flags.CraneControlsLeft, 5);
+		Run("wait 0.1");
+		Flags.CraneControlsLeft = true;
+		Run("wait 2");
+		Assert.Equal(2, Log.ToString().Split("junkyard-tub-hit-bump-knock").Length - 1);
+		AssertNoErrors();
+	}
+
+	/// <summary>
+	/// Entering the lab in martini mode shows the balls down and plays the martini music once,
+	/// with no visit to the guard.
+	/// </summary>
+	[Fact]
+	public void TheLabInMartiniModeIsSettledOnEntry()
+	{
+		Flags.LabRobotsMartiniMode = true;
+		LoadRoom("Lab", () =>
+		{
+			Example.Assets.Make("Visuals", Example.Assets.Make("Switch Martinis"));
+			Example.Assets.Make("Visuals", Example.Assets.Make("Switch Guard"));
+			foreach (var name in new[] { "Disco Ball 1", "Disco Ball 2" })
+				Example.Assets.Animated(Example.Assets.Make(name), Example.Assets.Strip("Ascend", 4, 0), Example.Assets.Strip("Descend", 4, 0));
+			var guard = Example.Assets.Make("Robot Guard");
+			guard.AddComponent<AnimationManager>();
+			Example.Assets.Animated(Example.Assets.Make("Sprite", guard), Example.Assets.Strip("Idle", 4));
+			Example.Assets.Make("Lab").AddComponent<BehaviourLabScene>();
+		});
+		Assert.Single(Log.ToString().Split('\n'), line => line.Contains("Martini Mode"));
+		AssertNoErrors();
+	}
+
+	/// <summary>
+	/// After the reunion the foreman stands by the shaman in the cabin and takes no clicks; the
+	/// shaman thanks the hero.
+	/// </summary>
+	[Fact]
+	public void AfterTheReunionTheForemanStandsByTheShamanWhoThanksTheHero()
+	{
+		Flags.ForemanIsFollowingDropsy = Flags.GeneratorIsOn = true;
+		LoadRoom("Red Clay Island Cabin", () =>
+		{
+			var foreman = Thing("Red Clay Foreman", 60, 0, 30, 60);
+			foreman.AddComponent<PolyNav.PolyNavAgent>().maxSpeed = 100;
+			foreman.AddComponent<Walker>();
+			foreman.AddComponent<AnimationManager>();
+			Example.Assets.Animated(Example.Assets.Make("Sprite", foreman), Example.Assets.Strip("Idle", 4));
+			foreman.AddComponent<BehaviourRCVForeman>();
+			var shaman = Thing("Red Clay Shaman", -60, 0, 30, 60);
+			shaman.AddComponent<PolyNav.PolyNavAgent>().maxSpeed = 100;
+			shaman.AddComponent<Walker>();
+			shaman.AddComponent<AnimationManager>();
+			Example.Assets.Animated(Example.Assets.Make("Sprite", shaman), Example.Assets.Strip("Idle", 4));
+			shaman.AddComponent<BehaviourRCVShaman>();
+			WalkedTo(shaman, 30, -20);
+			Example.Assets.Make("Thank You", shaman, 0, 40).AddComponent<Phrase>();
+		});
+		WaitFor(() => Inventory.Contents.Contains("Mine Crank 2") && !Director.BlockControl, 20);
+		ClickWorld("Red Clay Shaman");
+		WaitFor(() => GameObject.Find("Red Clay Shaman/Thank You").GetComponent<Phrase>().IsPlaying, 10);
+
+		Flags.ForemanIsFollowingDropsy = false;
+		Load("Red Clay Island Cabin");
+		Run("wait 2");
+		var foremanAt = GameObject.Find("Red Clay Foreman");
+		Assert.Equal(GameObject.Find("Red Clay Shaman/WalkToPoint").transform.position, foremanAt.transform.position);
+		Assert.False(foremanAt.GetComponent<Clickable>().enabled);
+		AssertNoErrors();
+	}
+	/// <summary>
+	/// Chasing Mousy into the cutscene zone queues the wire cutscene once, also while the director
+	/// is still busy with an earlier step.
+	/// </summary>
+	[Fact]
+	public void TheCrabMomQueuesTheWireCutsceneOnce()
+	{
+		Flags.MousyAvailable = true;
+		BehaviourUFOCrabMom mom = null;
+		LoadRoom("UFO Interior", () =>
+		{
+			var zone = Example.Assets.Box(Example.Assets.Make("Zone").AddComponent<PolygonCollider2D>(), 320, 180);
+			var guard = Example.Assets.Make("Crab Mom", null, -100, -40);
+			guard.AddComponent<PolyNav.PolyNavAgent>().maxSpeed = 60;
+			guard.AddComponent<Walker>();
+			guard.AddComponent<AnimationManager>();
+			Example.Assets.Animated(Example.Assets.Make("Sprite", guard), Example.Assets.Strip("Idle", 4));
+			mom = guard.AddComponent<BehaviourUFOCrabMom>();
+			mom.detectionZone = mom.chaseZone = mom.cutsceneZone = zone;
+			mom.hideZones = new Collider2D[0];
+			mom.snipSpot = mom.companionHideSpot = mom.leftComputer = Example.Assets.Make("Spot", null, -60, -40).transform;
+			mom.wanderSpots = new[] { mom.snipSpot };
+		});
+		Flags.MousyIsWearingCostume = true;
+		Director.Enqueue(1f);
+		mom.state = BehaviourUFOCrabMom.State.Chasing;
+		Run("wait 0.5");
+		Assert.Equal(3, Director.Count);
+		AssertNoErrors();
+	}
 }
