@@ -292,17 +292,8 @@ public class StoryTests : GameTest
 		Flags.ForemanIsFollowingDropsy = Flags.GeneratorIsOn = true;
 		LoadRoom("Red Clay Island Cabin", () =>
 		{
-			var foreman = Thing("Red Clay Foreman", 60, 0, 30, 60);
-			foreman.AddComponent<PolyNav.PolyNavAgent>().maxSpeed = 100;
-			foreman.AddComponent<Walker>();
-			foreman.AddComponent<AnimationManager>();
-			Example.Assets.Animated(Example.Assets.Make("Sprite", foreman), Example.Assets.Strip("Idle", 4));
-			foreman.AddComponent<BehaviourRCVForeman>();
-			var shaman = Thing("Red Clay Shaman", -60, 0, 30, 60);
-			shaman.AddComponent<PolyNav.PolyNavAgent>().maxSpeed = 100;
-			shaman.AddComponent<Walker>();
-			shaman.AddComponent<AnimationManager>();
-			Example.Assets.Animated(Example.Assets.Make("Sprite", shaman), Example.Assets.Strip("Idle", 4));
+			Walking(Thing("Red Clay Foreman", 60, 0, 30, 60)).AddComponent<BehaviourRCVForeman>();
+			var shaman = Walking(Thing("Red Clay Shaman", -60, 0, 30, 60));
 			shaman.AddComponent<BehaviourRCVShaman>();
 			WalkedTo(shaman, 30, -20);
 			Example.Assets.Make("Thank You", shaman, 0, 40).AddComponent<Phrase>();
@@ -331,12 +322,7 @@ public class StoryTests : GameTest
 		LoadRoom("UFO Interior", () =>
 		{
 			var zone = Example.Assets.Box(Example.Assets.Make("Zone").AddComponent<PolygonCollider2D>(), 320, 180);
-			var guard = Example.Assets.Make("Crab Mom", null, -100, -40);
-			guard.AddComponent<PolyNav.PolyNavAgent>().maxSpeed = 60;
-			guard.AddComponent<Walker>();
-			guard.AddComponent<AnimationManager>();
-			Example.Assets.Animated(Example.Assets.Make("Sprite", guard), Example.Assets.Strip("Idle", 4));
-			mom = guard.AddComponent<BehaviourUFOCrabMom>();
+			mom = Walking(Example.Assets.Make("Crab Mom", null, -100, -40)).AddComponent<BehaviourUFOCrabMom>();
 			mom.detectionZone = mom.chaseZone = mom.cutsceneZone = zone;
 			mom.hideZones = new Collider2D[0];
 			mom.snipSpot = mom.companionHideSpot = mom.leftComputer = Example.Assets.Make("Spot", null, -60, -40).transform;
@@ -348,5 +334,18 @@ public class StoryTests : GameTest
 		Run("wait 0.5");
 		Assert.Equal(3, Director.Count);
 		AssertNoErrors();
+	}
+
+	/// <summary>
+	/// Makes the object a character that walks: a nav agent, a Walker, an AnimationManager and an
+	/// idle "Sprite".
+	/// </summary>
+	static GameObject Walking(GameObject go)
+	{
+		go.AddComponent<PolyNav.PolyNavAgent>().maxSpeed = 100;
+		go.AddComponent<Walker>();
+		go.AddComponent<AnimationManager>();
+		Example.Assets.Animated(Example.Assets.Make("Sprite", go), Example.Assets.Strip("Idle", 4));
+		return go;
 	}
 }
