@@ -339,7 +339,7 @@ public partial class Atom
 		// A single number fills x and y. An int list gives [4] → (4,4) and [4,7] → (4,7). Parsed
 		// atoms hold strings or List<Atom>, never these types, so they convert to zero.
 		float fromInt = ((self.value is int) ? ((float)(int)self) : 0f);
-		float fromFloat = ((self.value is float) ? ((float)(float)self) : 0f);
+		float fromFloat = ((self.value is float) ? ((float)self) : 0f);
 		float fromDouble = ((self.value is double) ? ((float)(double)self) : 0f);
 		List<int> ints = ((self.value is List<int>) ? ((List<int>)self.value) : null);
 		List<float> floats = ((self.value is List<float>) ? ((List<float>)self.value) : null);
@@ -408,7 +408,7 @@ public partial class Atom
 		// Like Vector2, with z taken from a third element or else 0. An int list [1,2] gives
 		// (1,2,0).
 		float fromInt = ((self.value is int) ? ((float)(int)self) : 0f);
-		float fromFloat = ((self.value is float) ? ((float)(float)self) : 0f);
+		float fromFloat = ((self.value is float) ? ((float)self) : 0f);
 		float fromDouble = ((self.value is double) ? ((float)(double)self) : 0f);
 		List<int> ints = ((self.value is List<int>) ? ((List<int>)self.value) : null);
 		List<float> floats = ((self.value is List<float>) ? ((List<float>)self.value) : null);

@@ -17,7 +17,7 @@ public class CameraSystem : MonoBehaviour
 
 	public static bool Instant = false;
 
-	public static float panSpeed = 3f;
+	public static float panSpeed = DefaultPanSpeed;
 
 	public static Vector2 Aperture = new Vector2(160f, 90f);
 

@@ -104,8 +104,8 @@ public class Clock : MonoBehaviour {
 
     var aperture = (int)CameraSystem.Aperture.x;
     // Maps known aperture widths to the clock's x; any other width uses 132.
-    var scale = aperture == 160 ? 132 : aperture == 144 ? 120 : aperture == 135 ? 108 : aperture == 120 ? 96 : aperture == 112 ? 91 : 132;
-    X = scale;
+    var x = aperture == 160 ? 132 : aperture == 144 ? 120 : aperture == 135 ? 108 : aperture == 120 ? 96 : aperture == 112 ? 91 : 132;
+    X = x;
 
     var y = InventoryWindow.IsOpen || OptionsWindow.IsOpen ? HIDDEN_Y
               : open ? OPEN_Y
@@ -117,7 +117,7 @@ public class Clock : MonoBehaviour {
     // Blocked control, forced hide and credits hide the clock whatever else applies.
     if (Director.BlockControl || Toolbar.ForceHide || UnityEngine.SceneManagement.SceneManager.GetActiveScene().name.ToLower() == "credits") y = HIDDEN_Y;
 
-    transform.localPosition = new Vector3(scale, Mathf.Lerp(transform.localPosition.y, y, Toolbar.MoveSpeed * Time.deltaTime), transform.localPosition.z);
+    transform.localPosition = new Vector3(x, Mathf.Lerp(transform.localPosition.y, y, Toolbar.MoveSpeed * Time.deltaTime), transform.localPosition.z);
   }
 
   public static void IncrementHour () {

@@ -206,7 +206,7 @@ public class Cursor : MonoBehaviour {
 
 	void UpdateAnimation() {
 		CursorHovers animation = CursorHovers.Cross;
-		bool e = false;
+		bool overrideAnimation = false;
 		IClickable clickable = null;
 		Transform hoverTransform = uiHover ?? worldHover;
 		if (hoverTransform != null) {
@@ -215,13 +215,13 @@ public class Cursor : MonoBehaviour {
 			if (clickable != null && clickable.Disabled) { clickable = null; hoverTransform = null; }
             if (clickable != null && !clickable.Disabled) {
 				animation = clickable.CursorHoverAnimation;
-				e = clickable.OverrideCursorAnimation;
+				overrideAnimation = clickable.OverrideCursorAnimation;
 			}
 		}
 
         // Any action other than the four default names counts as holding an item.
         UsingAction = CursorAction != "Click" && CursorAction != "Eughh" && CursorAction != "Birdy" && CursorAction != "Mousy";
-        if (UsingAction && !e) {
+        if (UsingAction && !overrideAnimation) {
 
             if (CursorAction == "Hug") {
                 anim.Play("Hug");

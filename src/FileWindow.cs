@@ -23,7 +23,7 @@ public class FileWindow : MonoBehaviour, IHandleEvents {
 	public void Awake() {
 		inst = this;
 		screenshot = GameObject.Find("Screenshot").GetComponent<SpriteRenderer>();
-		load = (GameObject)(gameObject.transform.Find("Load")).gameObject;
+		load = gameObject.transform.Find("Load").gameObject;
 		confirmWindow = GameObject.Find("Confirm Window");
 		confirmSaveIcon = confirmWindow.transform.Find("Save Icon").GetComponent<SpriteRenderer>();
 		confirmLoadIcon = confirmWindow.transform.Find("Load Icon").GetComponent<SpriteRenderer>();

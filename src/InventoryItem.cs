@@ -78,9 +78,9 @@ public class InventoryItem : MonoBehaviour, IClickable
         CrabBabyLarge = lgCrabBaby[0];
     }
 
-    public bool HandleClick(string name)
+    public bool HandleClick(string action)
     {
-        if (name == "Click")
+        if (action == "Click")
         {
             // Picks up the item: the cursor action becomes the item name and the cursor takes the
             // item's sprite.

@@ -233,7 +233,7 @@ public class MapPoint : MonoBehaviour, IClickable
 
     public static bool IgnoreNextClick;
 
-    public bool HandleClick(string name)
+    public bool HandleClick(string action)
     {
         // The click is dropped but IgnoreNextClick stays set, so every later click is dropped too
         // until something clears it.

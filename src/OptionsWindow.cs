@@ -32,8 +32,7 @@ public class OptionsWindow : MonoBehaviour, IHandleEvents
 
         // The position is reapplied from IsOpen each frame, so code that only sets IsOpen still
         // moves the window.
-        var final = new Vector3(0, IsOpen ? 0 : -1000, 100);
-        transform.localPosition = final;
+        transform.localPosition = new Vector3(0, IsOpen ? 0 : -1000, 100);
 
         // Mirrors the settings into flags every frame so the menu's toggle visuals follow the
         // current values.

@@ -294,11 +294,11 @@ public abstract class Player : MonoBehaviour
     private bool IsRunningAway
     {
         get {
-            return this.manager.customAnimationName == "Snipped" || this.walker.MaxSpeedOverriden;
+            return this.manager.customAnimationName == "Snipped" || this.walker.MaxSpeedOverridden;
         }
     }
 
-    public void GetSnippedAndRunAwayScared(Vector3 escapePoisition)
+    public void GetSnippedAndRunAwayScared(Vector3 escapePosition)
     {
         // Running away counts as the Snipped animation or a raised max speed, so a second snip
         // during the escape is ignored.
@@ -316,7 +316,7 @@ public abstract class Player : MonoBehaviour
         this.manager.PlayCustom("Snipped",
             () => {
                 this.walker.SetMaxSpeed(200);
-                this.walker.WalkTo(escapePoisition, Directions.None);
+                this.walker.WalkTo(escapePosition, Directions.None);
             }
         );
 

@@ -31,9 +31,8 @@ public class Settings {
 		int bestMult = 1;
 		int bestMult2 = 1;
 		for(int i = 1; i < 40; i++) {
-			int value = i * 320;
 			if(i * 320 <= max) bestMult = i;
-			if(value <= max2) bestMult2 = i;
+			if(i * 320 <= max2) bestMult2 = i;
 		}
 
 		// At width 1280 the sizes are fixed at 2x and 3x.
@@ -42,9 +41,9 @@ public class Settings {
 			bestMult2 = 3;
 		}
 
-		int fuck = size == ScreenSizes.Medium ? bestMult2 : bestMult;
-		int w = size == ScreenSizes.Full ? res.width : 320 * fuck;
-		int h = size == ScreenSizes.Full ? res.height : 180 * fuck;
+		int mult = size == ScreenSizes.Medium ? bestMult2 : bestMult;
+		int w = size == ScreenSizes.Full ? res.width : 320 * mult;
+		int h = size == ScreenSizes.Full ? res.height : 180 * mult;
 
 		// If the size is unchanged, only the resolution is reapplied; otherwise the switch is
 		// delayed by a coroutine.

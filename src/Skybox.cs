@@ -27,7 +27,7 @@ public class Skybox
 
     if (skybox == null)
     {
-      skybox = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/System/Skybox") as GameObject) as GameObject;
+      skybox = UnityEngine.Object.Instantiate(Resources.Load("Prefabs/System/Skybox") as GameObject);
       skybox.transform.position = new Vector3(0, 0, -100);
       skybox.transform.name = "Skybox";
       // Every room must contain a Stage object to hold the skybox.

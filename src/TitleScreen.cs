@@ -104,7 +104,7 @@ public class TitleScreen : MonoBehaviour {
 		if (Controls.DLeft.WasJustPressed) selectedIndex--;
 		if (Controls.DRight.WasJustPressed) selectedIndex++;
 		// Clamped, not wrapped: pressing left on Restart stays on Restart.
-		selectedIndex = (int)(selectedIndex < 0 ? 0 : selectedIndex > 2 ? 2 : selectedIndex);
+		selectedIndex = selectedIndex < 0 ? 0 : selectedIndex > 2 ? 2 : selectedIndex;
 	}
 
 	void UpdateButtonHoverStates () {

@@ -4,7 +4,7 @@ public class Toolbar : MonoBehaviour, IClickable, IHandleEvents
 {
     public static Toolbar inst;
 
-    Button btnDropsy, btnEugh, btnBirdy, btnMousy;
+    Button btnDropsy, btnEughh, btnBirdy, btnMousy;
     Button btnHug, btnInventory, btnMap, btnOptions;
     GameObject clock, closeMap;
 
@@ -89,23 +89,23 @@ public class Toolbar : MonoBehaviour, IClickable, IHandleEvents
         inst = this;
 
 
-        var a = gameObject.transform;
+        var T = gameObject.transform;
 
-        btnDropsy = a.Find("BtnDropsy").GetComponent<Button>();
-        btnEugh = a.Find("BtnEughh").GetComponent<Button>();
-        btnBirdy = a.Find("BtnBirdy").GetComponent<Button>();
-        btnMousy = a.Find("BtnMousy").GetComponent<Button>();
-        btnHug = a.Find("BtnHug").GetComponent<Button>();
-        btnInventory = a.Find("BtnInventory").GetComponent<Button>();
-        btnMap = a.Find("BtnMap").GetComponent<Button>();
-        btnOptions = a.Find("BtnSettings").GetComponent<Button>();
+        btnDropsy = T.Find("BtnDropsy").GetComponent<Button>();
+        btnEughh = T.Find("BtnEughh").GetComponent<Button>();
+        btnBirdy = T.Find("BtnBirdy").GetComponent<Button>();
+        btnMousy = T.Find("BtnMousy").GetComponent<Button>();
+        btnHug = T.Find("BtnHug").GetComponent<Button>();
+        btnInventory = T.Find("BtnInventory").GetComponent<Button>();
+        btnMap = T.Find("BtnMap").GetComponent<Button>();
+        btnOptions = T.Find("BtnSettings").GetComponent<Button>();
 
         clock = GameObject.Find("Clock");
         closeMap = GameObject.Find("Close Map");
 
         WorldMap.Hide();
 
-        gameObject.transform.localPosition = new Vector3(a.localPosition.x, CLOSED_Y, a.localPosition.z);
+        gameObject.transform.localPosition = new Vector3(T.localPosition.x, CLOSED_Y, T.localPosition.z);
     }
 
     void Update()
@@ -116,8 +116,8 @@ public class Toolbar : MonoBehaviour, IClickable, IHandleEvents
 
         // Dropsy is disabled when every companion is disabled, and this reads the companion states
         // from the previous frame because they are updated below.
-        btnDropsy.Disabled = RoomProperties.inst.noSwitchingBuddies || !Player.Dropsy.Enabled || (btnBirdy.Disabled && btnEugh.Disabled && btnMousy.Disabled);
-        btnEugh.Disabled = RoomProperties.inst.noSwitchingBuddies || !Eughh.IsAvailable || Player.Eughh == null || !Player.Eughh.Enabled;
+        btnDropsy.Disabled = RoomProperties.inst.noSwitchingBuddies || !Player.Dropsy.Enabled || (btnBirdy.Disabled && btnEughh.Disabled && btnMousy.Disabled);
+        btnEughh.Disabled = RoomProperties.inst.noSwitchingBuddies || !Eughh.IsAvailable || Player.Eughh == null || !Player.Eughh.Enabled;
         btnMousy.Disabled = RoomProperties.inst.noSwitchingBuddies || !Mousy.IsAvailable || Player.Mousy == null || !Player.Mousy.Enabled;
         btnBirdy.Disabled = RoomProperties.inst.noSwitchingBuddies || !Birdy.IsAvailable || Player.Birdy == null || !Player.Birdy.Enabled;
 
@@ -132,7 +132,7 @@ public class Toolbar : MonoBehaviour, IClickable, IHandleEvents
 
         btnHug.Highlit = Cursor.CursorAction == "Hug";
         btnDropsy.Highlit = Player.Current == Player.Dropsy;
-        btnEugh.Highlit = Player.Current == Player.Eughh;
+        btnEughh.Highlit = Player.Current == Player.Eughh;
         btnBirdy.Highlit = Player.Current == Player.Birdy;
         btnMousy.Highlit = Player.Current == Player.Mousy;
         btnInventory.Highlit = InventoryWindow.IsOpen;
@@ -246,7 +246,7 @@ public class Toolbar : MonoBehaviour, IClickable, IHandleEvents
         }
 
         // With no character to switch to, the companion cycle keys are ignored.
-        if (btnDropsy.Disabled && btnEugh.Disabled && btnMousy.Disabled && btnBirdy.Disabled)
+        if (btnDropsy.Disabled && btnEughh.Disabled && btnMousy.Disabled && btnBirdy.Disabled)
             return;
 
         if (Controls.CycleCompanionLeftButton.WasJustPressed)
@@ -284,7 +284,7 @@ public class Toolbar : MonoBehaviour, IClickable, IHandleEvents
         switch (i)
         {
             case 0: return btnDropsy.Disabled;
-            case 1: return btnEugh.Disabled;
+            case 1: return btnEughh.Disabled;
             case 2: return btnMousy.Disabled;
             case 3: return btnBirdy.Disabled;
         }

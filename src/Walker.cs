@@ -19,7 +19,7 @@ public class Walker : MonoBehaviour {
   Queue<Vector2> path;
   AnimationManager manager;
   Action arrived;
-  public bool MaxSpeedOverriden { get { return currentMaxSpeed != originalMaxSpeed; } }
+  public bool MaxSpeedOverridden { get { return currentMaxSpeed != originalMaxSpeed; } }
   public void SetMaxSpeed (float max) { currentMaxSpeed = max; }
   public void RestoreMaxSpeed () { currentMaxSpeed = originalMaxSpeed; }
 

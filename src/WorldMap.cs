@@ -98,8 +98,8 @@ public class WorldMap : MonoBehaviour, IClickable
         if (Director.BlockControl)
             return;
 
-        var deccelleration = Time.deltaTime * 10;
-        var decceflight = Time.deltaTime * 20;
+        var deceleration = Time.deltaTime * 10;
+        var fastDeceleration = Time.deltaTime * 20;
 
         var speedMax = 3;
 
@@ -124,15 +124,15 @@ public class WorldMap : MonoBehaviour, IClickable
         }
         else if (Controls.LastInputWasTouch)
         {
-            velocity.x = Util.Step(velocity.x, 0, decceflight);
-            velocity.y = Util.Step(velocity.y, 0, decceflight);
+            velocity.x = Util.Step(velocity.x, 0, fastDeceleration);
+            velocity.y = Util.Step(velocity.y, 0, fastDeceleration);
         }
         else
         {
             // Past an edge band of 40 across or 20 down the map scrolls the opposite way at up to
             // 3 units per frame; inside it, it brakes twice as fast.
-            velocity.x = Util.Step(velocity.x, cursor.x > threshold.x ? -speedMax : cursor.x < -threshold.x ? speedMax : 0, cursor.x <= threshold.x && cursor.x >= -threshold.x ? decceflight : deccelleration);
-            velocity.y = Util.Step(velocity.y, cursor.y > threshold.y ? -speedMax : cursor.y < -threshold.y ? speedMax : 0, cursor.y <= threshold.y && cursor.y >= -threshold.y ? decceflight : deccelleration);
+            velocity.x = Util.Step(velocity.x, cursor.x > threshold.x ? -speedMax : cursor.x < -threshold.x ? speedMax : 0, cursor.x <= threshold.x && cursor.x >= -threshold.x ? fastDeceleration : deceleration);
+            velocity.y = Util.Step(velocity.y, cursor.y > threshold.y ? -speedMax : cursor.y < -threshold.y ? speedMax : 0, cursor.y <= threshold.y && cursor.y >= -threshold.y ? fastDeceleration : deceleration);
         }
 
         // Speed is per frame, not per second, so scroll speed depends on frame rate.
