@@ -23,9 +23,9 @@ public class BehaviourDadShed : MonoBehaviour
 		else 
 		{
 			// Returning true from the hook is taken here to mean the normal exit is replaced by
-			// GoToBread.
+			// GoToBed.
 			exit.GetComponent<SceneBridge>().ExitHook += () => {
-				GoToBread();
+				GoToBed();
 				return true;
 			};
 		}
@@ -38,7 +38,7 @@ public class BehaviourDadShed : MonoBehaviour
 		exit.SetActive(timer > 3);
 	}
 	
-	void GoToBread ()
+	void GoToBed ()
 	{
 		// The flag is set before the control check, so an early return still skips the scene for
 		// good.

@@ -41,7 +41,6 @@ public class BehaviourGateKeeper : MonoBehaviour
 	void EatPlayer ()
 	{
 			eating = true;
-		Transform player = Player.Dropsy.transform;
 		Walker pWalker = Player.Dropsy.walker;
         AnimationController pController = Player.Dropsy.GetComponentInChildren<AnimationController>();
         Director.Enqueue(

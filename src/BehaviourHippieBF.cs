@@ -54,7 +54,7 @@ public class BehaviourHippieBF : MonoBehaviour, IHandleEvents
     private void Exchange()
     {
         Director.Enqueue(
-            ScriptEvent.Do(new System.Action<string>(Player.Dropsy.GiveItem), "Toilet Paper").Until(Player.Dropsy.manager.NotPlayingCustom),
+            ScriptEvent.Do(Player.Dropsy.GiveItem, "Toilet Paper").Until(Player.Dropsy.manager.NotPlayingCustom),
             0.1f,
             ScriptEvent.Do(() =>
             {

@@ -48,18 +48,18 @@ public class BehaviourHipster : MonoBehaviour, IHandleEvents
     this.manager.TalkingAnimation = "Shock";
     // Steps run in order: hand over, wait for the give animation, pause half a second, thank, hug,
     // then remove the item and set the flag last.
-    Director.Enqueue(ScriptEvent.Do((System.Action<string>) Player.Dropsy.GiveItem, "Rare Album").Until((System.Func<bool>) Player.Dropsy.manager.NotPlayingCustom), 0.5f, Dialogue2.ScriptPlay("Thanks For Record", this.gameObject), ScriptEvent.Do((System.Action) (() =>
+    Director.Enqueue(ScriptEvent.Do(Player.Dropsy.GiveItem, "Rare Album").Until(Player.Dropsy.manager.NotPlayingCustom), 0.5f, Dialogue2.ScriptPlay("Thanks For Record", this.gameObject), ScriptEvent.Do(() =>
     {
-      Player.Dropsy.manager.PlayCustom("Hug Success Side", (System.Action) (() => Flags.HuggedHipster = true));
+      Player.Dropsy.manager.PlayCustom("Hug Success Side", () => Flags.HuggedHipster = true);
       this.manager.PlayCustom("Hug");
-    })), ScriptEvent.Do((System.Action) (() =>
+    }), ScriptEvent.Do(() =>
     {
       Inventory.Remove("Rare Album");
       SoundPlayer.Play("Audio/Sounds/UISounds/incidental-puzzlesolve");
       // Set at the end of the sequence, so Update keeps the normal animations until the handover
       // has played out.
       Flags.HipsterHasRareAlbum = true;
-    })));
+    }));
   }
 
   private void Talk()
@@ -77,27 +77,27 @@ public class BehaviourHipster : MonoBehaviour, IHandleEvents
       }
       // Once the band has a job, this refusal is skipped, so Dropsy's sad reaction only plays
       // before that.
-      Director.Enqueue(Dialogue2.ScriptPlay("Hate Clowns", this.gameObject), Player.Dropsy.walker.ScriptTurnTo(Directions.DownRight, (System.Action) (() =>
+      Director.Enqueue(Dialogue2.ScriptPlay("Hate Clowns", this.gameObject), Player.Dropsy.walker.ScriptTurnTo(Directions.DownRight, () =>
       {
         Player.Dropsy.manager.PlayCustom("Sad Sigh");
         Dropsy.SoundSad();
-      })));
+      }));
     }
   }
 
   private void Hug()
   {
     if (Flags.HipsterHasRareAlbum)
-      Director.Enqueue(ScriptEvent.Do((System.Action) (() =>
+      Director.Enqueue(ScriptEvent.Do(() =>
       {
-        Player.Dropsy.manager.PlayCustom("Hug Success Side", (System.Action) (() => Flags.HuggedHipster = true));
+        Player.Dropsy.manager.PlayCustom("Hug Success Side", () => Flags.HuggedHipster = true);
         this.manager.PlayCustom("Hug");
-      })));
+      }));
     else
-      Director.Enqueue(Dialogue2.ScriptPlay("Hate Clowns", this.gameObject), Player.Dropsy.walker.ScriptTurnTo(Directions.DownRight, (System.Action) (() =>
+      Director.Enqueue(Dialogue2.ScriptPlay("Hate Clowns", this.gameObject), Player.Dropsy.walker.ScriptTurnTo(Directions.DownRight, () =>
       {
         Player.Dropsy.manager.PlayCustom("Sad Sigh");
         Dropsy.SoundSad();
-      })));
+      }));
   }
 }

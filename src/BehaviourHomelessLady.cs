@@ -20,7 +20,7 @@ public class BehaviourHomelessLady : MonoBehaviour, IHandleEvents
     // stay unset.
     if (Flags.PreacherHasChanged)
     {
-      Object.Destroy((Object) this.gameObject);
+      Object.Destroy(this.gameObject);
     }
     else
     {
@@ -76,7 +76,7 @@ public class BehaviourHomelessLady : MonoBehaviour, IHandleEvents
     this.transform.position = new Vector3(0.0f, -75f, 0.0f);
     this.walker.SetDirection(Directions.Left);
     // The camera follows her during the chase and is handed back to the current player at the end.
-    Director.Enqueue(ScriptEvent.Do((System.Action) (() => CameraSystem.Follow(this.transform, false))), this.walker.ScriptWalkTo(this.holeSpot, Directions.Right), Dialogue2.ScriptPlay("Hungry", this.gameObject), ScriptEvent.Do(new System.Action(this.BeHungry)), ScriptEvent.Do((System.Action) (() => CameraSystem.Follow(Player.Current.transform, false))));
+    Director.Enqueue(ScriptEvent.Do(() => CameraSystem.Follow(this.transform, false)), this.walker.ScriptWalkTo(this.holeSpot, Directions.Right), Dialogue2.ScriptPlay("Hungry", this.gameObject), ScriptEvent.Do(this.BeHungry), ScriptEvent.Do(() => CameraSystem.Follow(Player.Current.transform, false)));
   }
 
   private void BeHungry()
@@ -110,21 +110,21 @@ public class BehaviourHomelessLady : MonoBehaviour, IHandleEvents
     this.walker.SetDirection(Directions.Right);
     this.manager.StopCustom();
     if (!Flags.HomelessLadyHasEaten)
-      Director.Enqueue(Dialogue2.ScriptPlay("Hungry", this.gameObject), Player.Dropsy.walker.ScriptTurnTo(Directions.DownRight, (System.Action) (() =>
+      Director.Enqueue(Dialogue2.ScriptPlay("Hungry", this.gameObject), Player.Dropsy.walker.ScriptTurnTo(Directions.DownRight, () =>
       {
         Player.Dropsy.manager.PlayCustom("Sad Sigh");
         Dropsy.SoundSad();
-      })));
+      }));
     else
-      Director.Enqueue(Player.Dropsy.walker.ScriptTurnTo(Directions.Left), ScriptEvent.Do((System.Action) (() =>
+      Director.Enqueue(Player.Dropsy.walker.ScriptTurnTo(Directions.Left), ScriptEvent.Do(() =>
       {
         this.manager.PlayCustom("Hugged");
         Player.Dropsy.manager.PlayCustom("Hug Success Low");
-      })).Until(new System.Func<bool>(Player.Dropsy.manager.NotPlayingCustom)).Finally((System.Action) (() =>
+      }).Until(Player.Dropsy.manager.NotPlayingCustom).Finally(() =>
       {
         Flags.HuggedHomelessLady = true;
         this.manager.StopCustom();
-      })));
+      }));
   }
 
   private void GiveSandwich()
@@ -137,24 +137,24 @@ public class BehaviourHomelessLady : MonoBehaviour, IHandleEvents
       return;
     // Order matters: the handover and item removal, thanks and hug, walk to bed, then eat and set
     // the flag, then Dropsy dances after a one-second pause.
-    Director.Enqueue(ScriptEvent.Do((System.Action<string>) Player.Dropsy.GiveItem, "Sandwich").Until((System.Func<bool>) Player.Dropsy.manager.NotPlayingCustom).Finally((System.Action) (() =>
+    Director.Enqueue(ScriptEvent.Do(Player.Dropsy.GiveItem, "Sandwich").Until(Player.Dropsy.manager.NotPlayingCustom).Finally(() =>
     {
       Inventory.Remove("Sandwich");
       this.manager.StopCustom();
-    })), Dialogue2.ScriptPlay("Love Dropsy", this.gameObject), Player.Dropsy.walker.ScriptTurnTo(Directions.Left), ScriptEvent.Do((System.Action) (() =>
+    }), Dialogue2.ScriptPlay("Love Dropsy", this.gameObject), Player.Dropsy.walker.ScriptTurnTo(Directions.Left), ScriptEvent.Do(() =>
     {
       this.manager.PlayCustom("Hugged");
       Player.Dropsy.manager.PlayCustom("Hug Success Low");
-    })).Until(new System.Func<bool>(Player.Dropsy.manager.NotPlayingCustom)).Finally((System.Action) (() =>
+    }).Until(Player.Dropsy.manager.NotPlayingCustom).Finally(() =>
     {
       Flags.HuggedHomelessLady = true;
       this.manager.StopCustom();
-    })), this.walker.ScriptWalkTo(this.bedSpot, Directions.Right), ScriptEvent.Do((System.Action) (() =>
+    }), this.walker.ScriptWalkTo(this.bedSpot, Directions.Right), ScriptEvent.Do(() =>
     {
       SoundPlayer.Play("Audio/Sounds/UISounds/incidental-puzzlesolve");
       this.manager.PlayCustom("Eat");
       this.manager.IdleAnimation = "Eat";
       Flags.HomelessLadyHasEaten = true;
-    })), 1f, ScriptEvent.Do(new System.Action(Dropsy.SoundDelighted)), Player.Dropsy.manager.ScriptedPlayCustom("Dance"));
+    }), 1f, ScriptEvent.Do(Dropsy.SoundDelighted), Player.Dropsy.manager.ScriptedPlayCustom("Dance"));
   }
 }

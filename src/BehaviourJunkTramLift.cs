@@ -8,7 +8,7 @@ public class BehaviourJunkTramLift : MonoBehaviour,IHandleEvents {
 	private GameObject lift;
 	private SpriteRenderer waste;
 	private GameObject trapDog;
-	private AnimationController computerAniamtor;
+	private AnimationController computerAnimator;
 	private GameObject sendButton;
 	private SpriteRenderer loading;
 
@@ -17,7 +17,7 @@ public class BehaviourJunkTramLift : MonoBehaviour,IHandleEvents {
 		lift = GameObject.Find ("Tram Lift");
 		waste = GameObject.Find ("Waste").GetComponent<SpriteRenderer> ();
 		trapDog = GameObject.Find ("Eughh Lost");
-		computerAniamtor = GameObject.Find ("Tram Computer").GetComponentInChildren<AnimationController> ();
+		computerAnimator = GameObject.Find ("Tram Computer").GetComponentInChildren<AnimationController> ();
 		sendButton = GameObject.Find ("Button");
 		loading = GameObject.Find ("Loading").GetComponent<SpriteRenderer> ();
 
@@ -35,7 +35,7 @@ public class BehaviourJunkTramLift : MonoBehaviour,IHandleEvents {
 	void Update ()
 	{
 		sendButton.SetActive (Flags.TramAtJunkyard);
-		computerAniamtor.Play (Flags.TramAtJunkyard ? "Tram At Junkyard" : "Tram At Mine");
+		computerAnimator.Play (Flags.TramAtJunkyard ? "Tram At Junkyard" : "Tram At Mine");
 		loading.enabled = !Flags.TramAtJunkyard;
 		waste.enabled = !Flags.TramIsEmpty;
 		RunLift ();

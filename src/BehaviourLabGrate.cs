@@ -35,12 +35,12 @@ public class BehaviourLabGrate : MonoBehaviour
 
     private void Update()
     {
-        Vector2 vector = new Vector2(Player.Mousy.transform.position.x, Player.Mousy.transform.position.y);
+        Vector2 mousyPosition = new Vector2(Player.Mousy.transform.position.x, Player.Mousy.transform.position.y);
         if (!Flags.LabVentGrateFallen)
         {
             // The first step onto the grate arms it with a shudder. Leaving it while armed
             // triggers the single fall, because the flag then stops this block running.
-            if (this.collider.OverlapPoint(vector))
+            if (this.collider.OverlapPoint(mousyPosition))
             {
                 if (!this.shuddered)
                 {

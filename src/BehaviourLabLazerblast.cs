@@ -31,16 +31,16 @@ public class BehaviourLabLazerblast : MonoBehaviour
         {
             this.target = new Vector3(Player.Current.transform.position.x, Player.Current.transform.position.y, -10f);
         }
-        Vector3 vector = this.target - base.transform.position;
+        Vector3 toTarget = this.target - base.transform.position;
         // The 12-unit arrival radius must exceed one frame's step or the bolt could overshoot and
         // oscillate. At 800 u/s and 60 fps the step is about 13, so arrival can slip by a frame.
-        if (vector.magnitude < 12f)
+        if (toTarget.magnitude < 12f)
         {
             this.Explode();
         }
         else
         {
-            base.transform.position += vector.normalized * (float)(this.inMine ? 800 : 400) * Time.deltaTime;
+            base.transform.position += toTarget.normalized * (float)(this.inMine ? 800 : 400) * Time.deltaTime;
         }
         // z is forced to -10 so the bolt draws in front. The target's z is cleared too, so the
         // distance stays 2D.
@@ -57,18 +57,18 @@ public class BehaviourLabLazerblast : MonoBehaviour
         // is hit if the target point lies in one of its polygons.
         if (!this.KillPlayer() && !this.inMine)
         {
-            foreach (PolygonCollider2D polygonCollider2D in GameObject.Find("Computer Door").GetComponents<PolygonCollider2D>())
+            foreach (PolygonCollider2D doorCollider in GameObject.Find("Computer Door").GetComponents<PolygonCollider2D>())
             {
-                if (polygonCollider2D.OverlapPoint(this.target))
+                if (doorCollider.OverlapPoint(this.target))
                 {
                     SoundPlayer.Play("Audio/Sounds/new sounds/skyscraper sounds/skyscraper-computer-blow");
                     this.DestroyDoorLock();
                     break;
                 }
             }
-            foreach (PolygonCollider2D polygonCollider2D2 in GameObject.Find("Computer Incubator").GetComponents<PolygonCollider2D>())
+            foreach (PolygonCollider2D incubatorCollider in GameObject.Find("Computer Incubator").GetComponents<PolygonCollider2D>())
             {
-                if (polygonCollider2D2.OverlapPoint(this.target))
+                if (incubatorCollider.OverlapPoint(this.target))
                 {
                     SoundPlayer.Play("Audio/Sounds/new sounds/skyscraper sounds/skyscraper-computer-blow");
                     this.DestroyIncubator();
@@ -102,10 +102,10 @@ public class BehaviourLabLazerblast : MonoBehaviour
                 return false;
             }
         }
-        float num = Vector3.Distance(new Vector3(base.transform.position.x, base.transform.position.y, 0f), position);
+        float distance = Vector3.Distance(new Vector3(base.transform.position.x, base.transform.position.y, 0f), position);
         // Hit radius is 12 units, or 24 for Dropsy. In the mine a bolt that reaches its target
         // always hits.
-        if (num < 12f || (Player.Current == Player.Dropsy && num < 24f) || this.inMine)
+        if (distance < 12f || (Player.Current == Player.Dropsy && distance < 24f) || this.inMine)
         {
             Player.Current.walker.Stop();
             SoundPlayer.Play("Audio/Sounds/new sounds/finalsounds-electrocute");
@@ -155,11 +155,11 @@ public class BehaviourLabLazerblast : MonoBehaviour
 
     private void DestroyIncubator()
     {
-        GameObject gameObject = GameObject.Find("Computer Incubator");
-        GameObject gameObject2 = GameObject.Find("Tube");
-        gameObject.GetComponent<AnimationController>().Play("Blasted", null, -1, null);
+        GameObject incubator = GameObject.Find("Computer Incubator");
+        GameObject tube = GameObject.Find("Tube");
+        incubator.GetComponent<AnimationController>().Play("Blasted", null, -1, null);
         SoundPlayer.Play("Audio/Sounds/new sounds/finalsounds-skyscraper-lab-tube-rising");
-        gameObject2.GetComponent<AnimationController>().Play("Ascend", null, -1, null);
+        tube.GetComponent<AnimationController>().Play("Ascend", null, -1, null);
         Flags.TubeAscended = true;
     }
 

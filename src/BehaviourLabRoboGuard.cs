@@ -257,13 +257,13 @@ public class BehaviourLabRoboGuard : MonoBehaviour
         }
         // The angle goes from the player toward the robot; DirectionFromAngle is handed this
         // reversed vector with true.
-        Directions directions = Util.DirectionFromAngle(Util.AngleFromVector(base.transform.position - Player.Current.transform.position), true);
+        Directions facing = Util.DirectionFromAngle(Util.AngleFromVector(base.transform.position - Player.Current.transform.position), true);
         if (this.state != BehaviourLabRoboGuard.States.Shooting)
         {
             this.reticule.transform.position = Player.Current.transform.position;
             // While turning, state is still Patrolling, so each frame re-places the reticule and
             // re-issues TurnTo; only Fire stops this.
-            this.walker.TurnTo(directions, new Action(this.Fire));
+            this.walker.TurnTo(facing, this.Fire);
         }
         if (Player.Current == Player.Dropsy)
         {
@@ -286,10 +286,10 @@ public class BehaviourLabRoboGuard : MonoBehaviour
             if (this.reticule != null)
             {
                 SoundPlayer.Play("Audio/Sounds/new sounds/skyscraper sounds/robot--shoot-fire");
-                GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(Resources.Load("Prefabs/Effects/Lazer Blast") as GameObject);
-                gameObject.GetComponent<BehaviourLabLazerblast>().target = this.reticule.transform.position;
+                GameObject bolt = UnityEngine.Object.Instantiate<GameObject>(Resources.Load("Prefabs/Effects/Lazer Blast") as GameObject);
+                bolt.GetComponent<BehaviourLabLazerblast>().target = this.reticule.transform.position;
                 // Throws if the facing has no muzzle entry; all eight directions are listed.
-                gameObject.transform.position = base.transform.position + this.muzzleOffsets[this.walker.direction];
+                bolt.transform.position = base.transform.position + this.muzzleOffsets[this.walker.direction];
                 UnityEngine.Object.Destroy(this.reticule);
                 this.reticule = null;
                 this.fireCooler = 4f;
@@ -301,7 +301,7 @@ public class BehaviourLabRoboGuard : MonoBehaviour
     {
         // The patrol route is picked by which side of x = 0 the robot is on, so each guard keeps
         // to its own half.
-        Vector2[] array = (base.transform.position.x >= 0f) ? this.rightPatrol : this.leftPatrol;
+        Vector2[] route = (base.transform.position.x >= 0f) ? this.rightPatrol : this.leftPatrol;
         if (this.walker.IsStopped())
         {
             // Waits 1 second at each waypoint before walking to the next one, looping back to the
@@ -313,11 +313,11 @@ public class BehaviourLabRoboGuard : MonoBehaviour
             }
             this.stoppedTimer = 0f;
             this.patrolIndex++;
-            if (this.patrolIndex >= array.Length)
+            if (this.patrolIndex >= route.Length)
             {
                 this.patrolIndex = 0;
             }
-            this.walker.WalkTo(array[this.patrolIndex], Directions.None, null);
+            this.walker.WalkTo(route[this.patrolIndex], Directions.None, null);
         }
     }
 
