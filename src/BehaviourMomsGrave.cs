@@ -13,7 +13,7 @@ public class BehaviourMomsGrave : MonoBehaviour, IHandleEvents
   {
     // Fires only when Dropsy walks right of x = -160 with exactly one of the two items placed;
     // equal flags mean none or both are placed.
-    if ((double) Player.Dropsy.transform.position.x <= -160.0 || Flags.DropsyHasPlacedDrawing == Flags.DropsyHasPlacedSock || Director.BlockControl)
+    if (Player.Dropsy.transform.position.x <= -160.0 || Flags.DropsyHasPlacedDrawing == Flags.DropsyHasPlacedSock || Director.BlockControl)
       return;
     Player.Dropsy.walker.Stop();
     // Pushes Dropsy back to x = -165 so the check stops firing, and Eughh prompts for whichever
@@ -38,12 +38,12 @@ public class BehaviourMomsGrave : MonoBehaviour, IHandleEvents
     return EventResponse.Handled;
   }
 
-  private void Hug() => Director.Enqueue(Player.Dropsy.manager.ScriptedPlayCustom("Hug Success Low"), ScriptEvent.Do((System.Action) (() => Flags.HuggedGrave = true)));
+  private void Hug() => Director.Enqueue(Player.Dropsy.manager.ScriptedPlayCustom("Hug Success Low"), ScriptEvent.Do(() => Flags.HuggedGrave = true));
 
   private void PlaceDrawing()
   {
     CloseupWindow.Close();
-    Director.Enqueue(Player.Dropsy.manager.ScriptedPlayCustom("Put Down"), ScriptEvent.Do((System.Action) (() =>
+    Director.Enqueue(Player.Dropsy.manager.ScriptedPlayCustom("Put Down"), ScriptEvent.Do(() =>
     {
       Flags.DropsyHasPlacedDrawing = true;
       Inventory.Remove("Birthday Drawing");
@@ -54,13 +54,13 @@ public class BehaviourMomsGrave : MonoBehaviour, IHandleEvents
       if (!Flags.DropsyHasPlacedDrawing || !Flags.DropsyHasPlacedSock)
         return;
       Achievements.CheckHappyBirthday();
-    })));
+    }));
   }
 
   private void PlaceSock()
   {
     CloseupWindow.Close();
-    Director.Enqueue(Player.Dropsy.manager.ScriptedPlayCustom("Put Down"), ScriptEvent.Do((System.Action) (() =>
+    Director.Enqueue(Player.Dropsy.manager.ScriptedPlayCustom("Put Down"), ScriptEvent.Do(() =>
     {
       Flags.DropsyHasPlacedSock = true;
       Inventory.Remove("Dirty Sock");
@@ -69,6 +69,6 @@ public class BehaviourMomsGrave : MonoBehaviour, IHandleEvents
       if (!Flags.DropsyHasPlacedDrawing || !Flags.DropsyHasPlacedSock)
         return;
       Achievements.CheckHappyBirthday();
-    })));
+    }));
   }
 }

@@ -16,7 +16,7 @@ public class BehaviourNightclubBeggar : MonoBehaviour, IHandleEvents
     this.manager = this.gameObject.GetComponent<AnimationManager>();
     // Destroy takes effect at the end of the frame, so the lines below still run this frame.
     if (Flags.NightclubBeggarWasGivenCoin)
-      Object.Destroy((Object) this.gameObject);
+      Object.Destroy(this.gameObject);
     if (!Flags.PreacherHasChanged)
       return;
     // After the preacher changes he is present only outside night time.
@@ -32,7 +32,7 @@ public class BehaviourNightclubBeggar : MonoBehaviour, IHandleEvents
     else if (action == "Hug")
       this.Hug();
     else if (action.Contains("Coin"))
-      this.RecieveCoin(action);
+      this.ReceiveCoin(action);
     else
       return EventResponse.Unhandled;
     return EventResponse.Handled;
@@ -47,17 +47,17 @@ public class BehaviourNightclubBeggar : MonoBehaviour, IHandleEvents
     Player.Dropsy.EnqueueScared();
   }
 
-  private void RecieveCoin(string coinName)
+  private void ReceiveCoin(string coinName)
   {
     Inventory.Remove(coinName);
     // Set before the sequence plays, so leaving the scene midway still counts the coin as given.
     Flags.NightclubBeggarWasGivenCoin = true;
     Dropsy dropsy = Player.Dropsy;
     Dialogue2 thanks = Dialogue2.Find("Beggar Thank You", this.gameObject);
-    Director.Enqueue(ScriptEvent.Do((System.Action) (() => dropsy.GiveObject(this.CoinSprite))).Until(new System.Func<bool>(dropsy.manager.NotPlayingCustom)), ScriptEvent.Do((System.Action) (() =>
+    Director.Enqueue(ScriptEvent.Do(() => dropsy.GiveObject(this.CoinSprite)).Until(dropsy.manager.NotPlayingCustom), ScriptEvent.Do(() =>
     {
       thanks.Play();
       this.manager.PlayCustom("Thank You");
-    })).Until((System.Func<bool>) (() => this.manager.NotPlayingCustom() && thanks.IsFinished())), this.walker.ScriptWalkTo(this.WalkoffPoint.transform.position.x, this.WalkoffPoint.transform.position.y, Directions.None, (System.Action) (() => Object.Destroy((Object) this.gameObject))), ScriptEvent.Do((System.Action) (() => SoundPlayer.Play("Audio/Sounds/UISounds/incidental-puzzlesolve"))), ScriptEvent.Do(new System.Action(Dropsy.SoundDelighted)));
+    }).Until(() => this.manager.NotPlayingCustom() && thanks.IsFinished()), this.walker.ScriptWalkTo(this.WalkoffPoint.transform.position.x, this.WalkoffPoint.transform.position.y, Directions.None, () => Object.Destroy(this.gameObject)), ScriptEvent.Do(() => SoundPlayer.Play("Audio/Sounds/UISounds/incidental-puzzlesolve")), ScriptEvent.Do(Dropsy.SoundDelighted));
   }
 }

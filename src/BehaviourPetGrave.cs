@@ -52,15 +52,15 @@ public class BehaviourPetGrave : MonoBehaviour, IHandleEvents
   /// <summary>
   /// Eughh stands 8 units right of and above the grave to dig.
   /// </summary>
-  private void DigGrave() => Director.Enqueue(Player.Eughh.walker.ScriptWalkTo(this.transform.position.x + 8f, this.transform.position.y + 8f), Player.Eughh.manager.ScriptedPlayCustom("Dig"), ScriptEvent.Do((System.Action) (() => Flags.DugPetGrave = true)));
+  private void DigGrave() => Director.Enqueue(Player.Eughh.walker.ScriptWalkTo(this.transform.position.x + 8f, this.transform.position.y + 8f), Player.Eughh.manager.ScriptedPlayCustom("Dig"), ScriptEvent.Do(() => Flags.DugPetGrave = true));
 
   private void SetMom()
   {
-    Director.Enqueue(Player.Dropsy.manager.ScriptedPlayCustom("Put Down"), ScriptEvent.Do((System.Action) (() =>
+    Director.Enqueue(Player.Dropsy.manager.ScriptedPlayCustom("Put Down"), ScriptEvent.Do(() =>
     {
       Inventory.Remove("Birdy's Mom");
       Flags.BirdysMomSetInGrave = true;
-    })));
+    }));
     // Burying is chained right after setting the mom only when Eughh is available and enabled;
     // otherwise it waits for a later Eughh action.
     if (!Eughh.IsAvailable || !Player.Eughh.Enabled)
@@ -68,7 +68,7 @@ public class BehaviourPetGrave : MonoBehaviour, IHandleEvents
     this.BuryMom();
   }
 
-  private void BuryMom() => Director.Enqueue(Player.Eughh.walker.ScriptWalkTo(this.transform.position.x + 8f, this.transform.position.y + 8f, Directions.Left), Player.Eughh.manager.ScriptedPlayCustom("Dig"), ScriptEvent.Do((System.Action) (() =>
+  private void BuryMom() => Director.Enqueue(Player.Eughh.walker.ScriptWalkTo(this.transform.position.x + 8f, this.transform.position.y + 8f, Directions.Left), Player.Eughh.manager.ScriptedPlayCustom("Dig"), ScriptEvent.Do(() =>
   {
     SoundPlayer.Play("Audio/Sounds/UISounds/incidental-puzzle-somber");
     Flags.BirdysMomIsBuried = true;
@@ -76,5 +76,5 @@ public class BehaviourPetGrave : MonoBehaviour, IHandleEvents
     // The numbers 2 and 3 are waits between steps: a pause before Birdy speaks, and one after she
     // reaches Dropsy for the hug.
     Player.Birdy.walker.WalkTo(200f, -32f, Directions.Right, (System.Action) (() => Player.Birdy.manager.PlayCustom("Help")));
-  })), 2, Dialogue2.ScriptPlay("Like Dropsy", GameObject.Find("Birdy")), Player.Birdy.walker.ScriptWalkTo(Player.Dropsy.transform.position.x, Player.Dropsy.transform.position.y, Directions.None, (System.Action) (() => Player.Dropsy.manager.PlayCustom("Hug Birdy"))), 3);
+  }), 2, Dialogue2.ScriptPlay("Like Dropsy", GameObject.Find("Birdy")), Player.Birdy.walker.ScriptWalkTo(Player.Dropsy.transform.position.x, Player.Dropsy.transform.position.y, Directions.None, () => Player.Dropsy.manager.PlayCustom("Hug Birdy")), 3);
 }

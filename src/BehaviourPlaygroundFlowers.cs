@@ -37,7 +37,7 @@ public class BehaviourPlaygroundFlowers : MonoBehaviour, IHandleEvents
     if (Flags.FlowerHasBeenPlanted)
       return EventResponse.Unhandled;
     // Digging and planting only work at dusk or night; in daytime the flower girl objects instead.
-    bool flag = Clock.CurrentTime == TimeOfDay.Dusk || Clock.CurrentTime == TimeOfDay.Night;
+    bool isDuskOrNight = Clock.CurrentTime == TimeOfDay.Dusk || Clock.CurrentTime == TimeOfDay.Night;
     if (!(type == "Arrive"))
       return EventResponse.Unhandled;
     if (action == "Click")
@@ -48,39 +48,39 @@ public class BehaviourPlaygroundFlowers : MonoBehaviour, IHandleEvents
     }
     else if (action == "Eughh")
     {
-      if (flag)
+      if (isDuskOrNight)
         this.DigFlowers();
       else
         this.flowergirl.GetComponent<BehaviourPlaygroundGirl>().CryAboutDigging();
     }
     else if (action == "Flower with Soil" && Flags.FlowerHasBeenDug)
     {
-      if (flag)
+      if (isDuskOrNight)
         this.PlantFlower();
       else
         this.GirlWantsLiveFlower();
     }
     else
-      Player.FireEvent("Shrug", (string) null);
+      Player.FireEvent("Shrug", null);
     return EventResponse.Handled;
   }
 
   /// <summary>
   /// Eughh stands 10 units right of and 8 above the flowers to dig.
   /// </summary>
-  private void DigFlowers() => Director.Enqueue(Player.Eughh.walker.ScriptWalkTo(this.transform.position.x + 10f, this.transform.position.y + 8f), Player.Eughh.manager.ScriptedPlayCustom("Dig"), ScriptEvent.Do((System.Action) (() => Flags.FlowerHasBeenDug = true)));
+  private void DigFlowers() => Director.Enqueue(Player.Eughh.walker.ScriptWalkTo(this.transform.position.x + 10f, this.transform.position.y + 8f), Player.Eughh.manager.ScriptedPlayCustom("Dig"), ScriptEvent.Do(() => Flags.FlowerHasBeenDug = true));
 
-  private void PlantFlower() => Director.Enqueue(Player.Dropsy.manager.ScriptedPlayCustom("Put Down"), ScriptEvent.Do((System.Action) (() =>
+  private void PlantFlower() => Director.Enqueue(Player.Dropsy.manager.ScriptedPlayCustom("Put Down"), ScriptEvent.Do(() =>
   {
     Flags.FlowerHasBeenPlanted = true;
     Inventory.Remove("Flower with Soil");
     Dropsy.SoundDelighted();
     SoundPlayer.Play("Audio/Sounds/UISounds/incidental-puzzlesolve");
-  })), Player.Dropsy.manager.ScriptedPlayCustom("Dance"));
+  }), Player.Dropsy.manager.ScriptedPlayCustom("Dance"));
 
-  private void GirlWantsLiveFlower() => Director.Enqueue(ScriptEvent.Do((System.Action) (() =>
+  private void GirlWantsLiveFlower() => Director.Enqueue(ScriptEvent.Do(() =>
   {
     this.flowergirl.GetComponent<AnimationManager>().PlayCustom("Ponder");
     Dialogue2.Play("Think About Live Flower", this.flowergirl);
-  })));
+  }));
 }

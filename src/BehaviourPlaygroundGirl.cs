@@ -67,7 +67,7 @@ public class BehaviourPlaygroundGirl : MonoBehaviour, IHandleEvents
     // Once she has been shown the soil flower she ponders instead of yelling about the digging.
     if (Flags.FlowerGirlShownFlowers)
     {
-      Director.Enqueue(ScriptEvent.Do((System.Action) (() => this.manager.PlayCustom("Ponder"))), Dialogue2.ScriptPlay("Think About Live Flower", this.gameObject));
+      Director.Enqueue(ScriptEvent.Do(() => this.manager.PlayCustom("Ponder")), Dialogue2.ScriptPlay("Think About Live Flower", this.gameObject));
     }
     else
     {
@@ -81,11 +81,11 @@ public class BehaviourPlaygroundGirl : MonoBehaviour, IHandleEvents
   private void Hug()
   {
     if (Flags.FlowerHasBeenPlanted)
-      Director.Enqueue(Player.Dropsy.walker.ScriptWalkTo(this.hugpoint.position.x, this.hugpoint.position.y, Directions.Left, (System.Action) (() =>
+      Director.Enqueue(Player.Dropsy.walker.ScriptWalkTo(this.hugpoint.position.x, this.hugpoint.position.y, Directions.Left, () =>
       {
         Player.Dropsy.manager.PlayCustom("Hug Success Low");
         this.manager.PlayCustom("Hugged");
-      })), 2, ScriptEvent.Do((System.Action) (() => Flags.HuggedFlowerGirl = true)));
+      }), 2, ScriptEvent.Do(() => Flags.HuggedFlowerGirl = true));
     else
     {
       Director.Enqueue(Dialogue2.ScriptPlay("Dead Flower", this.gameObject));
@@ -93,13 +93,13 @@ public class BehaviourPlaygroundGirl : MonoBehaviour, IHandleEvents
     }
   }
 
-  private void GiveCutFlower() => Director.Enqueue(ScriptEvent.Do((System.Action<string>) Player.Dropsy.GiveItem, "Flower").Until((System.Func<bool>) Player.Dropsy.manager.NotPlayingCustom), ScriptEvent.Do((System.Action) (() => this.manager.TalkingAnimation = "Sobbing")), Dialogue2.ScriptPlay("Sad About Given Dead Flower", this.gameObject));
+  private void GiveCutFlower() => Director.Enqueue(ScriptEvent.Do(Player.Dropsy.GiveItem, "Flower").Until(Player.Dropsy.manager.NotPlayingCustom), ScriptEvent.Do(() => this.manager.TalkingAnimation = "Sobbing"), Dialogue2.ScriptPlay("Sad About Given Dead Flower", this.gameObject));
 
   private void GiveSoilFlower()
   {
     // Set right away, before the handover plays, so an Eughh dig right after already gets the
     // pondering reply.
     Flags.FlowerGirlShownFlowers = true;
-    Director.Enqueue(ScriptEvent.Do((System.Action<string>) Player.Dropsy.GiveItem, "Flower with Soil").Until((System.Func<bool>) Player.Dropsy.manager.NotPlayingCustom), ScriptEvent.Do((System.Action) (() => this.manager.PlayCustom("Ponder"))), Dialogue2.ScriptPlay("Think About Live Flower", this.gameObject));
+    Director.Enqueue(ScriptEvent.Do(Player.Dropsy.GiveItem, "Flower with Soil").Until(Player.Dropsy.manager.NotPlayingCustom), ScriptEvent.Do(() => this.manager.PlayCustom("Ponder")), Dialogue2.ScriptPlay("Think About Live Flower", this.gameObject));
   }
 }

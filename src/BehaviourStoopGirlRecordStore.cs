@@ -46,7 +46,7 @@ public class BehaviourStoopGirlRecordStore : MonoBehaviour, IHandleEvents
         // The give animation must finish (NotPlayingCustom) before her lines start, otherwise
         // dialogue would overlap the hand-over.
         Director.Enqueue(
-            ScriptEvent.Do(new System.Action<string>(Player.Dropsy.GiveItem), "Signature Tape Signed").Until(Player.Dropsy.manager.NotPlayingCustom),
+            ScriptEvent.Do(Player.Dropsy.GiveItem, "Signature Tape Signed").Until(Player.Dropsy.manager.NotPlayingCustom),
             0.1f,
             Dialogue2.ScriptPlay("Bassist Signature?", gameObject),
             Dialogue2.ScriptPlay("Thank You!", gameObject),

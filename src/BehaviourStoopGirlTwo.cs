@@ -37,7 +37,7 @@ public class BehaviourStoopGirlTwo : MonoBehaviour, IHandleEvents
     {
         // Waits for the give animation to end before any dialogue, so the two do not overlap.
         Director.Enqueue(
-            ScriptEvent.Do(new System.Action<string>(Player.Dropsy.GiveItem), "Signature Tape Signed").Until(Player.Dropsy.manager.NotPlayingCustom),
+            ScriptEvent.Do(Player.Dropsy.GiveItem, "Signature Tape Signed").Until(Player.Dropsy.manager.NotPlayingCustom),
             0.1f,
             Dialogue2.ScriptPlay("Bassist Signature?", gameObject),
             Dialogue2.ScriptPlay("Thank You!", gameObject),

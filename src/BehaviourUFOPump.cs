@@ -51,7 +51,7 @@ public class BehaviourUFOPump : MonoBehaviour {
 	void Update() {
 		UpdateStopping();
 		UpdateAnimation();
-		UpdateSmokePufF();
+		UpdateSmokePuff();
 		if (stopping && !wasStopping) {
 			pumpSource.Stop();
 			generatorSource.Stop();
@@ -97,7 +97,7 @@ public class BehaviourUFOPump : MonoBehaviour {
 		}
 		spriteRenderer.sprite = Cels[index];
 	}
-	void UpdateSmokePufF() {
+	void UpdateSmokePuff() {
 		if (smokePuff == null) {
 			return;
 		}

@@ -48,7 +48,7 @@ public class CutsceneMotorcycleDesertRoad : MonoBehaviour
 				}).Until(()=> {return motorcycle.position.x < -420;}),
 			ScriptEvent.Do(()=>
 				{
-					CameraSystem.panSpeed = 3f;
+					CameraSystem.panSpeed = CameraSystem.DefaultPanSpeed;
 					SceneBridge.ChangeToScene("Junkyard Entrance");
 					CameraSystem.Follow (Player.Dropsy.transform, false);
 				}),
